@@ -1,0 +1,149 @@
+using System;
+using core;
+using core.TagInterface;
+using core.IO.EndianIO;
+using core.H2;
+
+namespace core.H1.tagconverter
+{
+    public class BSPConvert
+    {
+        /// <summary>
+        /// Copies the collision tree of the first structure BSP in h1map into the first structure
+        /// BSP of h2map, then writes the result into the h2 map file. Both maps must already hold a
+        /// BSP tag, because index 0 is read without a check.
+        /// </summary>
+        public static void Convert(Map h1map, Map h2map)
+        {
+            CompiledTagInterface h1taginterface = new CompiledTagInterface(h1map.SBSP.sbsp[0].tagnumber, h1map);
+            CompiledTagInterface h2taginterface = new CompiledTagInterface(h2map.SBSP.sbsp[0].tagnumber, h2map);
+            SBSP bsp = (SBSP)h1taginterface.Header.GetChunk(0);
+            SBSP.BSP bsp2 = (SBSP.BSP)bsp.bsp.GetChunk(0);
+            core.H2.SBSP mbsp = (core.H2.SBSP)h2taginterface.Header.GetChunk(0);
+            core.H2.SBSP.BSP mbsp2 = (core.H2.SBSP.BSP)mbsp.bsp.GetChunk(0);
+
+            // Each destination block is resized to the source count before its loop, so chunk i on
+            // one side always matches chunk i on the other. Because element order is kept, every
+            // index stored in one block still points at the same element in another.
+            mbsp2.bsp_3d_nodes.CreateChunks(bsp2.bsp_3d_nodes.ChunkCount);
+            for (int i = 0; i < bsp2.bsp_3d_nodes.ChunkCount; i++)
+            {
+                SBSP.BSP.BSP3DNode node = (SBSP.BSP.BSP3DNode)bsp2.bsp_3d_nodes.GetChunk(i);
+                core.H2.SBSP.BSP.BSP3DNode mnode = (core.H2.SBSP.BSP.BSP3DNode)mbsp2.bsp_3d_nodes.GetChunk(i);
+                // Indices are narrowed to short, so any source index above 32767 wraps around.
+                mnode.plane_index.Value = (short)node.plane_index.Value;
+                mnode.backchild.Value = node.backchild.Value;
+                mnode.unknown1.Value = (byte)node.unknown1.Value;
+                mnode.frontchild.Value = node.frontchild.Value;
+                mnode.unknown2.Value = node.unknown2.Value;
+            }
+
+            mbsp2.bsp_planes.CreateChunks(bsp2.bsp_planes.ChunkCount);
+            for (int i = 0; i < bsp2.bsp_planes.ChunkCount; i++)
+            {
+                SBSP.BSP.BSP_Plane node = (SBSP.BSP.BSP_Plane)bsp2.bsp_planes.GetChunk(i);
+                core.H2.SBSP.BSP.BSP_Plane mnode = (core.H2.SBSP.BSP.BSP_Plane)mbsp2.bsp_planes.GetChunk(i);
+                // The plane is cloned rather than shared, so later edits to the h2 tag cannot
+                // change the h1 tag in memory.
+                mnode.plane = (RealPlane3D)node.plane.Clone();
+            }
+
+            mbsp2.bsp_leaves.CreateChunks(bsp2.bsp_leaves.ChunkCount);
+            for (int i = 0; i < bsp2.bsp_leaves.ChunkCount; i++)
+            {
+                SBSP.BSP.Leaf node = (SBSP.BSP.Leaf)bsp2.bsp_leaves.GetChunk(i);
+                core.H2.SBSP.BSP.Leaf mnode = (core.H2.SBSP.BSP.Leaf)mbsp2.bsp_leaves.GetChunk(i);
+                mnode.flags.Value = (byte)node.flags.Value;
+                mnode.bsp2drefcount.Value = (byte)node.bsp2drefcount.Value;
+                mnode.bsp2drefindex.Value = (short)node.bsp2drefindex.Value;
+            }
+
+            mbsp2.bsp_2d_references.CreateChunks(bsp2.bsp_2d_references.ChunkCount);
+            for (int i = 0; i < bsp2.bsp_2d_references.ChunkCount; i++)
+            {
+                SBSP.BSP.BSP_2D_Reference node = (SBSP.BSP.BSP_2D_Reference)bsp2.bsp_2d_references.GetChunk(i);
+                core.H2.SBSP.BSP.BSP_2D_Reference mnode = (core.H2.SBSP.BSP.BSP_2D_Reference)mbsp2.bsp_2d_references.GetChunk(i);
+                mnode.plane_index.Value = (short)node.plane_index.Value;
+
+                // The source stores this index as 32 bits with the top bit as a flag, and the
+                // destination stores it as 16 bits. When the flag is set, the low 15 bits are kept
+                // and the flag moves to bit 15. For example, 0x80000005 becomes 0x8005. Indices
+                // without the flag are only narrowed.
+                uint bsp2d_node_index = (uint)node.bsp_2d_node_index.Value;
+                if ((bsp2d_node_index & 0x80000000) != 0)
+                {
+                    bsp2d_node_index &= 0x7FFF;
+                    bsp2d_node_index |= 0x8000;
+                }
+
+                mnode.bsp_2d_node_index.Value = (short)bsp2d_node_index;
+            }
+
+            mbsp2.bsp_2d_nodes.CreateChunks(bsp2.bsp_2d_nodes.ChunkCount);
+            for (int i = 0; i < bsp2.bsp_2d_nodes.ChunkCount; i++)
+            {
+                SBSP.BSP.BSP_2D_Node node = (SBSP.BSP.BSP_2D_Node)bsp2.bsp_2d_nodes.GetChunk(i);
+                core.H2.SBSP.BSP.BSP_2D_Node mnode = (core.H2.SBSP.BSP.BSP_2D_Node)mbsp2.bsp_2d_nodes.GetChunk(i);
+                mnode.plane.CopyFrom(node.plane);
+                uint left = (uint)node.leftchild.Value;
+                // Child references use the same flag layout as bsp_2d_node_index, so the same
+                // 32-to-16-bit flag remapping is applied to both children.
+                if ((left & 0x80000000) != 0) { left &= (0x7fff); left |= 0x8000; }
+                uint right = (uint)node.rightchild.Value;
+                if ((right & 0x80000000) != 0) { right &= (0x7fff); right |= 0x8000; }
+                mnode.leftchild.Value = (short)left;
+                mnode.rightchild.Value = (short)right;
+            }
+
+            mbsp2.bsp_surfaces.CreateChunks(bsp2.bsp_surfaces.ChunkCount);
+            for (int i = 0; i < bsp2.bsp_surfaces.ChunkCount; i++)
+            {
+                SBSP.BSP.BSP_Surface node = (SBSP.BSP.BSP_Surface)bsp2.bsp_surfaces.GetChunk(i);
+                core.H2.SBSP.BSP.BSP_Surface mnode = (core.H2.SBSP.BSP.BSP_Surface)mbsp2.bsp_surfaces.GetChunk(i);
+                mnode.plane_index.Value = (short)node.plane_index.Value;
+                mnode.first_edge.Value = (short)node.first_edge.Value;
+                mnode.flags.Value = node.flags.Value;
+                mnode.breakablesurface_index.Value = node.breakablesurface_index.Value;
+                mnode.collision_material_index.Value = node.collision_material_index.Value;
+            }
+
+            mbsp2.bsp_edges.CreateChunks(bsp2.bsp_edges.ChunkCount);
+            for (int i = 0; i < bsp2.bsp_edges.ChunkCount; i++)
+            {
+                SBSP.BSP.Edge node = (SBSP.BSP.Edge)bsp2.bsp_edges.GetChunk(i);
+                core.H2.SBSP.BSP.Edge mnode = (core.H2.SBSP.BSP.Edge)mbsp2.bsp_edges.GetChunk(i);
+                mnode.StartVertex.Value = (short)node.StartVertex.Value;
+                mnode.EndVertex.Value = (short)node.EndVertex.Value;
+                mnode.ForwardEdge.Value = (short)node.ForwardEdge.Value;
+                mnode.ReverseEdge.Value = (short)node.ReverseEdge.Value;
+                mnode.LeftSurface.Value = (short)node.LeftSurface.Value;
+                mnode.RightSurface.Value = (short)node.RightSurface.Value;
+            }
+
+            mbsp2.bsp_vertices.CreateChunks(bsp2.bsp_vertices.ChunkCount);
+            for (int i = 0; i < bsp2.bsp_vertices.ChunkCount; i++)
+            {
+                SBSP.BSP.Vertice node = (SBSP.BSP.Vertice)bsp2.bsp_vertices.GetChunk(i);
+                core.H2.SBSP.BSP.Vertice mnode = (core.H2.SBSP.BSP.Vertice)mbsp2.bsp_vertices.GetChunk(i);
+                mnode.vertice = (RealPoint3D)node.vertice.Clone();
+                mnode.firstedge.Value = node.firstedge.Value;
+            }
+
+            // The BSP blocks have to be written before the vehicle limits because
+            // SeekToObjectMapOffset moves the writer to the location of vehicle_ceiling.
+            // vehicle_floor is then written at whatever position follows the ceiling.
+            h2map.io.Open();
+            mbsp.bsp.WriteChunks(ref h2map.io.Out, h2taginterface.MetaMagic, h2taginterface.Offset, h2taginterface.Mode);
+
+            // These lines assign references rather than clones, so the h2 tag takes over the h1
+            // objects, including their stored offsets.
+            mbsp.vehicle_ceiling = bsp.vehicle_ceiling;
+            mbsp.vehicle_floor = bsp.vehicle_floor;
+            mbsp.vehicle_ceiling.SeekToObjectMapOffset(ref h2map.io.Out);
+            mbsp.vehicle_ceiling.Write(ref h2map.io.Out);
+            mbsp.vehicle_floor.Write(ref h2map.io.Out);
+
+            h2map.io.Close();
+        }
+    }
+}
