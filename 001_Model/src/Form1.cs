@@ -9,5 +9,30 @@ namespace Model
 			// Designer-built layout sets the 292x266 client area and title.
 			InitializeComponent();
 		}
+
+		/// <summary>
+		/// Asks for a Halo2 map and draws its first mode tag; the renderer's loop never returns.
+		/// </summary>
+		protected override void OnShown(System.EventArgs e)
+		{
+			base.OnShown(e);
+			OpenFileDialog dialog = new OpenFileDialog();
+			dialog.Filter = "Map (*.map) | *.map";
+			if (dialog.ShowDialog() == DialogResult.Cancel)
+				return;
+			core.Tag_Layouts.Layouts = new core.Tag_Layouts();
+			core.Map map = new core.Map(dialog.FileName);
+			int tagnumber = System.Array.FindIndex(map.Meta, t => t.TagType == "mode");
+			new Model_Renderer(new core.CompiledTagInterface(tagnumber, map), this, this);
+		}
+
+		/// <summary>
+		/// Closing the window ends the program, the renderer's loop with it.
+		/// </summary>
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			base.OnFormClosed(e);
+			System.Environment.Exit(0);
+		}
 	}
 }

@@ -90,7 +90,7 @@ namespace Model
 					core.TagInterface.Raw_Tag_Block.Vertex_Declaration declaration = (core.TagInterface.Raw_Tag_Block.Vertex_Declaration)vert;
 					switch((core.TagInterface.Raw_Tag_Block.Vertex_Declaration.Vertex_Chunk_Type)declaration.chunktype.Value)
 					{
-						case core.TagInterface.Raw_Tag_Block.Vertex_Declaration.Vertex_Chunk_Type.Type_1:
+						case core.TagInterface.Raw_Tag_Block.Vertex_Declaration.Vertex_Chunk_Type.Vertex_Chunk_Type_1:
 							for (int vertex_index = 0; vertex_index < part.Vertex_Count.Value; vertex_index++)
 							{
 								core.TagInterface.Raw_Tag_Block.Vertex_Declaration.Vertex_Chunk_Type_1 vertex = (core.TagInterface.Raw_Tag_Block.Vertex_Declaration.Vertex_Chunk_Type_1)declaration.Tag_Block.Chunks[vertex_index];
@@ -99,7 +99,7 @@ namespace Model
 								vertexes[vertex_index].Position = new Vector3(vertex.translation.X, vertex.translation.Y, vertex.translation.Z);
 							}
 							break;
-						case core.TagInterface.Raw_Tag_Block.Vertex_Declaration.Vertex_Chunk_Type.Type_2:
+						case core.TagInterface.Raw_Tag_Block.Vertex_Declaration.Vertex_Chunk_Type.Vertex_Chunk_Type_2:
 							for (int vertex_index = 0; vertex_index < part.Vertex_Count.Value; vertex_index++)
 							{
 								core.TagInterface.Raw_Tag_Block.Vertex_Declaration.Vertex_Chunk_Type_2 vertex = (core.TagInterface.Raw_Tag_Block.Vertex_Declaration.Vertex_Chunk_Type_2)declaration.Tag_Block.Chunks[vertex_index];
@@ -137,9 +137,6 @@ namespace Model
 								vertexes[vertex_index].Tu0 = Model.DecompressVertice(vertex.u.Value, meshboundingbox.U.Minimum_Bounds, meshboundingbox.U.Maximum_Bounds);
 								vertexes[vertex_index].Tv0 = Model.DecompressVertice(vertex.v.Value, meshboundingbox.V.Minimum_Bounds, meshboundingbox.V.Maximum_Bounds);
 							}
-							break;
-						case core.TagInterface.Raw_Tag_Block.Vertex_Declaration.Vertex_Chunk_Type.Compressed_Tangent:
-							// Tangents are passed over; the vertex format carries none.
 							break;
 					}
 				}

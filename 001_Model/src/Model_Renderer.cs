@@ -15,6 +15,7 @@ namespace Model
 		{
 			this.renderer = new Render.Renderer(control);
 			this.camera = new Render.Camera(form);
+			form.MouseDown += form_MouseDown;
 			// Only Halo2 maps build a model; for any other type, model stays null.
 			switch(modelinterface.Type)
 			{

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using core.IO;
-using Map;
+using static core.Map;
 using core.TagInterface;
 namespace core
 {

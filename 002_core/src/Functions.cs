@@ -1,10 +1,7 @@
 using System;
 using System.Xml.Serialization;
 using System.Windows.Forms;
-using core.IO.EndianIO;
-using core.H1.Bitmap;
-using core.H2.Bitmap;
-using core.H1.bitmaptagconverter;
+using static core.IO.EndianIO;
 
 
 namespace core
@@ -26,8 +23,14 @@ namespace core
             return padding;
         }
 
+        /// <summary>
+        /// Splits a raw data pointer: its top two bits pick the file (this map, mainmenu.map,
+        /// shared.map, single_player_shared.map) and the low 30 bits are the offset in it.
+        /// </summary>
         public static void ParsePointer(ref int pointer, ref MapTypes type)
         {
+            type = new MapTypes[] { MapTypes.Internal, MapTypes.MainMenu, MapTypes.MPShared, MapTypes.SPShared }[(pointer >> 30) & 3];
+            pointer &= 0x3FFFFFFF;
         }
     }
 }

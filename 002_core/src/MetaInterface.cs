@@ -5,8 +5,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing.Design;
 using System.Globalization;
-using core.IO.EndianIO;
-using core.H1.Bitmap;
+using static core.IO.EndianIO;
 using core.TagInterface;
 
 namespace core

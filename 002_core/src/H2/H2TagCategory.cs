@@ -1,5 +1,5 @@
 using core.TagInterface;
-using core.Map;
+using static core.Map;
 
 namespace core.H2
 {

@@ -1,7 +1,7 @@
 using System;
 using core;
 using core.IO;
-using Map;
+using static core.Map;
 using core.TagInterface;
 namespace core.H2
 {

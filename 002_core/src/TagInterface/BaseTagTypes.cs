@@ -2,7 +2,7 @@ using System;
 using System.Xml.Serialization;
 using System.ComponentModel;
 using System.Drawing.Design;
-using core.IO.EndianIO;
+using static core.IO.EndianIO;
 
 namespace core.TagInterface
 {

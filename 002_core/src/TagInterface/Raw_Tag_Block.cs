@@ -1,6 +1,6 @@
 using System;
 using System.ComponentModel;
-using core.IO.EndianIO;
+using static core.IO.EndianIO;
 
 namespace core.TagInterface
 {
@@ -17,10 +17,10 @@ namespace core.TagInterface
         {
             public static readonly Rsrc_Block Layout = new Rsrc_Block();
 
-            public Enumerator child_type = new Enumerator("Child Type", Enumerator.EnumeratorIndexType.Byte);
+            public core.TagInterface.Enumerator child_type = new core.TagInterface.Enumerator("Child Type", core.TagInterface.Enumerator.EnumeratorIndexType.Byte);
             public ByteInteger unknown = new ByteInteger("Unknown");
-            public Enumerator chunk_type = new Enumerator("Chunk Type", Enumerator.EnumeratorIndexType.Word);
-            public Enumerator chunk_type2 = new Enumerator("Chunk Type", Enumerator.EnumeratorIndexType.Word);
+            public core.TagInterface.Enumerator chunk_type = new core.TagInterface.Enumerator("Chunk Type", core.TagInterface.Enumerator.EnumeratorIndexType.Word);
+            public core.TagInterface.Enumerator chunk_type2 = new core.TagInterface.Enumerator("Chunk Type", core.TagInterface.Enumerator.EnumeratorIndexType.Word);
             public ShortInteger chunk_size = new ShortInteger("Chunk Size");
             public LongInteger block_size = new LongInteger("Block Size");
             public LongInteger block_offset = new LongInteger("Block Offset");
@@ -362,7 +362,7 @@ namespace core.TagInterface
                 get { return tagblock; }
             }
 
-            public Enumerator chunktype = new Enumerator("chunktype", Enumerator.EnumeratorIndexType.Byte);
+            public core.TagInterface.Enumerator chunktype = new core.TagInterface.Enumerator("chunktype", core.TagInterface.Enumerator.EnumeratorIndexType.Byte);
             public ByteInteger chunksize = new ByteInteger("chunk size");
             public Padding nulled = new Padding(30);
 

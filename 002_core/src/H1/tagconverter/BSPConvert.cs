@@ -1,7 +1,7 @@
 using System;
 using core;
 using core.TagInterface;
-using core.IO.EndianIO;
+using static core.IO.EndianIO;
 using core.H2;
 
 namespace core.H1.tagconverter
@@ -44,8 +44,8 @@ namespace core.H1.tagconverter
                 SBSP.BSP.BSP_Plane node = (SBSP.BSP.BSP_Plane)bsp2.bsp_planes.GetChunk(i);
                 core.H2.SBSP.BSP.BSP_Plane mnode = (core.H2.SBSP.BSP.BSP_Plane)mbsp2.bsp_planes.GetChunk(i);
                 // The plane is cloned rather than shared, so later edits to the h2 tag cannot
-                // change the h1 tag in memory.
-                mnode.plane = (RealPlane3D)node.plane.Clone();
+                // change the h1 tag in memory; the chunk's field list takes the clone too.
+                mnode[0] = mnode.plane = (RealPlane3D)node.plane.Clone();
             }
 
             mbsp2.bsp_leaves.CreateChunks(bsp2.bsp_leaves.ChunkCount);
@@ -125,22 +125,27 @@ namespace core.H1.tagconverter
             {
                 SBSP.BSP.Vertice node = (SBSP.BSP.Vertice)bsp2.bsp_vertices.GetChunk(i);
                 core.H2.SBSP.BSP.Vertice mnode = (core.H2.SBSP.BSP.Vertice)mbsp2.bsp_vertices.GetChunk(i);
-                mnode.vertice = (RealPoint3D)node.vertice.Clone();
+                mnode[0] = mnode.vertice = (RealPoint3D)node.vertice.Clone();
                 mnode.firstedge.Value = node.firstedge.Value;
             }
 
-            // The BSP blocks have to be written before the vehicle limits because
-            // SeekToObjectMapOffset moves the writer to the location of vehicle_ceiling.
-            // vehicle_floor is then written at whatever position follows the ceiling.
+            // The BSP blocks are written in place, each at its own offset in the h2 map, the bsp
+            // block's chunk first with the new counts.
             h2map.io.Open();
+            h2map.io.Out.SeekTo(mbsp.bsp.Translation.Map_Translation_Offset);
             mbsp.bsp.WriteChunks(ref h2map.io.Out, h2taginterface.MetaMagic, h2taginterface.Offset, h2taginterface.Mode);
+            foreach (TagBlock block in mbsp2)
+            {
+                h2map.io.Out.SeekTo(block.Translation.Map_Translation_Offset);
+                block.WriteChunks(ref h2map.io.Out, h2taginterface.MetaMagic, h2taginterface.Offset, h2taginterface.Mode);
+            }
 
-            // These lines assign references rather than clones, so the h2 tag takes over the h1
-            // objects, including their stored offsets.
-            mbsp.vehicle_ceiling = bsp.vehicle_ceiling;
-            mbsp.vehicle_floor = bsp.vehicle_floor;
+            // The h1 values go into the h2 tag's own vehicle limits, at their h2 offsets.
+            mbsp.vehicle_ceiling.Value = bsp.vehicle_ceiling.Value;
+            mbsp.vehicle_floor.Value = bsp.vehicle_floor.Value;
             mbsp.vehicle_ceiling.SeekToObjectMapOffset(ref h2map.io.Out);
             mbsp.vehicle_ceiling.Write(ref h2map.io.Out);
+            mbsp.vehicle_floor.SeekToObjectMapOffset(ref h2map.io.Out);
             mbsp.vehicle_floor.Write(ref h2map.io.Out);
 
             h2map.io.Close();
