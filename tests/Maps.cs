@@ -104,7 +104,7 @@ static class Maps
 
     /// <summary>
     /// A Halo2 map: 0 mode (the cube), 1 snd!, 2 ugh!, 3 scnr, 4 sbsp, 5 ltmp (these two in a BSP
-    /// block), 6 bipd (meta bytes 7, 0, 9 only). With sharedmap, the cube's raw data is written
+    /// block), 6 bipd (meta bytes 7, 0, 9, then zeros). With sharedmap, the cube's raw data is written
     /// there at 0x800 and the mode tag points into shared.map.
     /// </summary>
     public static string Halo2(string path, string sharedmap = null, int bspcount = 3)
@@ -132,26 +132,26 @@ static class Maps
         else { w.Seek(0xD00, SeekOrigin.Begin); w.Write(raw); }
         w.Seek(0xF00, SeekOrigin.Begin); w.Write(SoundBytes);
 
-        // The BSP block: size, sbsp address, ltmp address, 'sbsp', then the two metas.
+        // The BSP block: the sbsp meta, whose first 16 bytes are the block's size, the sbsp data's
+        // and the ltmp meta's addresses and 'sbsp', then the (empty) ltmp meta.
         const int block = 0x1000;
-        byte[] sbsp = Compile(H2Bsp(bspcount), block + 16, BspMagic);
-        int ltmp = block + 16 + sbsp.Length;
+        byte[] sbsp = Compile(H2Bsp(bspcount), block, BspMagic);
+        w.Seek(block, SeekOrigin.Begin); w.Write(sbsp);
         w.Seek(block, SeekOrigin.Begin);
-        w.Write(16 + sbsp.Length); w.Write(block + 16 + BspMagic); w.Write(ltmp + BspMagic); w.Write(Encoding.ASCII.GetBytes("psbs"));
-        w.Write(sbsp);
+        w.Write(sbsp.Length); w.Write(block + 16 + BspMagic); w.Write(block + sbsp.Length + BspMagic); w.Write(Encoding.ASCII.GetBytes("psbs"));
 
         const int indexoffset = 0x2000;
         int tagcount = H2Types.Length;
         int indexsize = 0x20 + tagcount * 0xC + tagcount * 0x10;
         int metaoffset = indexoffset + indexsize;
-        TagBlock[] headers = { Cube(rawpointer), Sound(), Ugh(), Scenario(block, 16 + sbsp.Length) };
+        TagBlock[] headers = { Cube(rawpointer), Sound(), Ugh(), Scenario(block, sbsp.Length) };
         w.Seek(indexoffset, SeekOrigin.Begin);
         w.Write(indexoffset + 0x20 + H2Magic); w.Write(tagcount); w.Write(indexoffset + 0x20 + tagcount * 0xC + H2Magic);
         w.Write(Ident(3)); w.Write(Ident(0)); w.Write(0); w.Write(tagcount); w.Write(Encoding.ASCII.GetBytes("sgat"));
         foreach (string type in H2Types) { w.Write(HaloTagType.FromTagType(type)); w.Write(-1); w.Write(-1); }
         for (int i = 0; i < tagcount; i++)
         {
-            byte[] meta = i < headers.Length ? Compile(headers[i], metaoffset, H2Magic) : i == 6 ? new byte[] { 7, 0, 9, 0, 0, 0 } : new byte[0];
+            byte[] meta = i < headers.Length ? Compile(headers[i], metaoffset, H2Magic) : i == 6 ? new byte[] { 7, 0, 9, 0, 0, 0, 0, 0, 0, 0, 0, 0 } : new byte[0];
             bool inbsp = H2Types[i] == "sbsp" || H2Types[i] == "ltmp";
             w.Seek(indexoffset + 0x20 + tagcount * 0xC + i * 0x10, SeekOrigin.Begin);
             w.Write(HaloTagType.FromTagType(H2Types[i])); w.Write(Ident(i)); w.Write(inbsp ? 0 : metaoffset + H2Magic); w.Write(inbsp ? 0 : meta.Length);

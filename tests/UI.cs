@@ -42,7 +42,12 @@ static class UI
             Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !seen.Contains(f) && f.Visible && f.Modal);
             if (dialog == null) return;
             seen.Add(dialog);
-            if (dialog.GetType().Name == "MessageBoxForm")
+            if (dialog.GetType().Name != "MessageBoxForm" && queue.Count == 0)
+            {
+                Messages.Add("unanswered " + dialog.Text);
+                dialog.Close();
+            }
+            else if (dialog.GetType().Name == "MessageBoxForm")
             {
                 Messages.Add((string)dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog));
                 dialog.Close();
@@ -54,7 +59,12 @@ static class UI
                 All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
                 All(dialog).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
             }
-            else ((Action<Form>)queue.Dequeue())(dialog);
+            else
+            {
+                // Later, so that the dialogs this one opens are answered too.
+                Action<Form> answer = (Action<Form>)queue.Dequeue();
+                dialog.BeginInvoke((MethodInvoker)(() => answer(dialog)));
+            }
         };
         timer.Start();
         try { action(); }

@@ -190,8 +190,9 @@ namespace core
                 FileName[i].Name = i < names.Length ? names[i] : "";
             }
 
-            // Structure BSPs: the scnr's block of 0x44-byte entries at +0x210. Each BSP block begins
-            // with its size and the addresses of its sbsp and ltmp metas.
+            // Structure BSPs: the scnr's block of 0x44-byte entries at +0x210. The sbsp meta begins
+            // with its BSP block, whose first 0x10 bytes hold the block's size and the addresses of
+            // the sbsp data and the ltmp meta.
             int scnr = Array.FindIndex(Meta, t => t.TagType == "scnr");
             if (scnr == -1) return;
             io.In.SeekTo(Meta[scnr].Offset + 0x210);
@@ -208,21 +209,22 @@ namespace core
                 int sbspident = io.In.ReadInt32();
                 io.In.ReadInt32();
                 int ltmpident = io.In.ReadInt32();
-                io.In.SeekTo(blockoffset + 4);
-                int sbspoffset = io.In.ReadInt32() - bspmagic;
+                io.In.SeekTo(blockoffset);
+                int blockend = blockoffset + io.In.ReadInt32();
+                io.In.ReadInt32();
                 int ltmpaddress = io.In.ReadInt32();
-                int ltmpoffset = ltmpaddress == 0 ? blockoffset + blocksize : ltmpaddress - bspmagic;
+                int ltmpoffset = ltmpaddress - bspmagic;
 
                 BSPInfo bsp = new BSPInfo();
-                bsp.offset = sbspoffset;
-                bsp.size = ltmpoffset - sbspoffset;
+                bsp.offset = blockoffset;
+                bsp.size = (ltmpaddress == 0 ? blockoffset + blocksize : ltmpoffset) - blockoffset;
                 bsp.magic = bspmagic;
                 bsp.tagnumber = sbspident & 0xFFFF;
-                SetBSPTag(bsp.tagnumber, sbspoffset, bsp.size, bspmagic);
+                SetBSPTag(bsp.tagnumber, blockoffset, bsp.size, bspmagic);
                 if (ltmpident != -1 && ltmpaddress != 0)
                 {
                     bsp.ltmpnumber = ltmpident & 0xFFFF;
-                    SetBSPTag(bsp.ltmpnumber, ltmpoffset, blockoffset + blocksize - ltmpoffset, bspmagic);
+                    SetBSPTag(bsp.ltmpnumber, ltmpoffset, blockend - ltmpoffset, bspmagic);
                 }
                 SBSP.sbsp[i] = bsp;
             }

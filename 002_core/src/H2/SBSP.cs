@@ -4,11 +4,13 @@ using static core.Map;
 namespace core.H2
 {
     /// <summary>
-    /// The Halo2 structure BSP: the collision BSP and the vehicle limits. The 0x14 bytes before the
-    /// collision BSP block are kept as they are read; the rest of the tag is not read.
+    /// The Halo2 structure BSP, from the start of its BSP block: the block's 0x10-byte header, then
+    /// the collision BSP and the vehicle limits. The header and the 0x14 bytes before the collision
+    /// BSP block are kept as they are read; the rest of the tag is not read.
     /// </summary>
     public class SBSP : TagBlockLayout
     {
+        public Padding bsp_header = new Padding("BSP Header", 0x10);
         public Padding pad1 = new Padding(0x14);
         public TagBlock bsp = new TagBlock("Collision BSP", BSP.Layout, HaloVersionEnum.Halo2);
         public RealFloat vehicle_floor = new RealFloat("Vehicle Floor");
@@ -16,6 +18,7 @@ namespace core.H2
 
         public SBSP()
         {
+            Add(bsp_header);
             Add(pad1);
             Add(bsp);
             Add(vehicle_floor);
