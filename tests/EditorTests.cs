@@ -267,4 +267,12 @@ public class EditorTests : Session
         }));
         Assert.Equal(new[] { "body", "base", "damaged" }, names);
     }
+
+    [Fact]
+    public void ASoundShowsItsRawDataFromTheUghTag()
+    {
+        Open(Maps.Halo2(In("test.map")));
+        Select("snd!", "sound\\beep");
+        Assert.Equal(Maps.SoundBytes, Value("Chunk 0/Sound_Resource/Sound Raw Data/Chunk 0/Sound Raw/Raw_Data"));
+    }
 }
