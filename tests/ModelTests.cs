@@ -34,6 +34,7 @@ public class ModelTests : Session
 
         Vector3 start = camera.Position_Vector;
         typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { new KeyEventArgs(Keys.Up) });
+        System.Threading.Thread.Sleep(50);
         camera.Update();
         Assert.True(camera.Position_Vector.X < start.X && camera.Position_Vector.Z < start.Z);
         window.Close();

@@ -1,17 +1,19 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Windows.Forms;
 using Microsoft.DirectX;
 
 namespace Render
 {
     /// <summary>
-    /// A camera that the arrow keys move (Up and Down forward and back, Left and Right to the sides)
-    /// and the mouse turns. It starts looking at the origin.
+    /// A camera that the arrow keys move (Up and Down forward and back, Left and Right to the sides,
+    /// two units a second) and the mouse turns. It starts looking at the origin.
     /// </summary>
     public class Camera
     {
-        private const float Step = 0.1f;
+        private const float Speed = 2f;
+        private Stopwatch clock = Stopwatch.StartNew();
         private Vector3 position = new Vector3(5, 5, 5);
         private Vector3 lookat = new Vector3(0, 0, 0);
         private Vector3 up = new Vector3(0, 0, 1);
@@ -31,12 +33,14 @@ namespace Render
         }
 
         /// <summary>
-        /// Moves the camera by one step for each arrow key held.
+        /// Moves the camera for each arrow key held, by the time since the last call.
         /// </summary>
         public void Update()
         {
-            Vector3 forward = Vector3.Normalize(lookat - position) * Step;
-            Vector3 right = Vector3.Normalize(Vector3.Cross(lookat - position, up)) * Step;
+            float step = Speed * (float)clock.Elapsed.TotalSeconds;
+            clock.Restart();
+            Vector3 forward = Vector3.Normalize(lookat - position) * step;
+            Vector3 right = Vector3.Normalize(Vector3.Cross(lookat - position, up)) * step;
             Vector3 move = new Vector3();
             if (keys.Contains(Keys.Up)) move += forward;
             if (keys.Contains(Keys.Down)) move -= forward;
