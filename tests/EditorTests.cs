@@ -274,5 +274,7 @@ public class EditorTests : Session
         Open(Maps.Halo2(In("test.map")));
         Select("snd!", "sound\\beep");
         Assert.Equal(Maps.SoundBytes, Value("Chunk 0/Sound_Resource/Sound Raw Data/Chunk 0/Sound Raw/Raw_Data"));
+        object resource = Value("Chunk 0/Sound_Resource");
+        Assert.Equal("snd!", System.ComponentModel.TypeDescriptor.GetConverter(resource).ConvertToString(resource));
     }
 }

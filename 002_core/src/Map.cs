@@ -98,9 +98,9 @@ namespace core
         {
             get
             {
-                if (ugh_interface == null)
-                    for (int i = 0; i < Meta.Length; i++)
-                        if (Meta[i].TagType == "ugh!") ugh_interface = new CompiledTagInterface(i, this);
+                int ugh = Array.FindIndex(Meta, t => t.TagType == "ugh!");
+                if (ugh_interface == null && ugh != -1)
+                    ugh_interface = new CompiledTagInterface(ugh, this);
                 return ugh_interface;
             }
         }

@@ -50,6 +50,8 @@ namespace core.H2
         /// </summary>
         public void LoadSoundDataFromUgh(snd_ snd, CompiledTagInterface ugh)
         {
+            // Shown in the grid under the sound's own block.
+            Parent = snd.Parent;
             ugh_ sounds = (ugh_)ugh.Header.GetChunk(0);
             for (int r = snd.Pitch_Range_Index.Value; r < snd.Pitch_Range_Index.Value + snd.Pitch_Range_Count.Value; r++)
             {
