@@ -75,7 +75,6 @@ namespace core
         private string pluginpath;
         private int version;
         private string readablename;
-        private TagMode mode;
         public HaloVersionEnum HaloVersion;
 
         public TagDefinition(string tagtype, string pluginpath, int version, string readablename)
@@ -95,13 +94,10 @@ namespace core
             this.pluginpath = pluginpath;
             this.version = version;
             this.readablename = readablename;
-            this.mode = mode;
         }
 
         public string TagType { get { return tagtype; } }
         public string Readable_Name { get { return readablename; } }
-        public string Plugin_Path { get { return pluginpath; } }
-        public TagMode Mode { get { return mode; } }
 
         /// <summary>
         /// The hard-coded layout where there is one, else the plugin's.

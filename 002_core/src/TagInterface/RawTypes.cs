@@ -66,8 +66,9 @@ namespace core.TagInterface
         /// </summary>
         public void Write_Raw(ref EndianWriter BW)
         {
+            byte[] held = Raw_Data;
             byte[] raw = new byte[Total_Raw_Data_Size];
-            Array.Copy(Raw_Data, raw, Math.Min(raw.Length, Raw_Data.Length));
+            Array.Copy(held, raw, Math.Min(raw.Length, held.Length));
             BW.Write(raw);
         }
 
