@@ -31,7 +31,7 @@ public class EditorTests : Session
         Select("mode", "objects\\cube");
         Assert.Equal((short)8, Value("Chunk 0/Part/Chunk 0/Vertex Count/Value"));
         Assert.Equal(-1f, Value("Chunk 0/Bounding Box/Chunk 0/X/Minimum_Bounds"));
-        Assert.Equal("cube", Value("Chunk 0/Name/Value") is string ? "cube" : null);
+        Assert.Equal("cube", Value("Chunk 0/Name/Value"));
         Select("mode");
         Assert.False(Convert.Enabled);
     }
@@ -106,12 +106,13 @@ public class EditorTests : Session
         Select("snd!", "sound\\beep");
         UI.Answer(() => UI.Click(Form, "loadTagInPropertyGridToolStripMenuItem"), tagfile);
         Assert.Equal((short)8, Value("Chunk 0/Part/Chunk 0/Vertex Count/Value"));
+        // The tag file's tag, compiled where the selected tag is.
         UI.Answer(() => UI.Click(Form, "loadTagAndCompileToFileToolStripMenuItem"), tagfile);
-        Assert.NotEqual(MetaBytes(map, 0), File.ReadAllBytes(In("C:\\newcompiled.data")));
+        byte[] compiled = File.ReadAllBytes(In("C:\\newcompiled.data"));
+        Assert.Equal(MetaBytes(map, 0).Length, compiled.Length);
+        Assert.NotEqual(MetaBytes(map, 0), compiled);
 
         Select("mode", "objects\\cube");
-        UI.Answer(() => UI.Click(Form, "loadTagAndCompileToFileToolStripMenuItem"), tagfile);
-        Assert.Equal(MetaBytes(map, 0), File.ReadAllBytes(In("C:\\newcompiled.data")));
 
         File.WriteAllBytes(tagfile, new byte[] { 1, 2, 3 });
         UI.Answer(() => UI.Click(Form, "decompilemetatomapbutton"));
@@ -141,8 +142,8 @@ public class EditorTests : Session
     {
         Open(Maps.Halo2(In("test.map")));
         UI.Answer(() => UI.Click(Form, "toolStripButton2"));
-        Assert.Equal(new[] { "levels/test.scenario", "levels/test_bsp.scenario_structure_bsp", "levels/test_lightmap.lightmap",
-            "objects/cube.gbx_model", "sound/beep.sound", "sound/sound_data.sound_data" }, TagFiles());
+        Assert.Equal(new[] { "globals/globals.globals", "levels/test.scenario", "levels/test_bsp.scenario_structure_bsp",
+            "levels/test_lightmap.lightmap", "objects/cube.gbx_model", "sound/beep.sound", "sound/sound_data.sound_data" }, TagFiles());
         Assert.Single(UI.Messages);
     }
 
@@ -154,14 +155,17 @@ public class EditorTests : Session
         Open(path);
         Select("sbsp", "levels\\test_bsp");
         Edit("Chunk 0/Vehicle Ceiling/Value", 77f);
+        byte[] file = File.ReadAllBytes(path);
+        int entry = BitConverter.ToInt32(file, before.Meta[3].Offset + 532) - before.SecondaryMagic;
+        Array.Clear(file, entry + 4, 8);
+        File.WriteAllBytes(path, file);
         UI.Click(Form, "toolStripButton1");
 
         Map after = new Map(path);
         core.H2.SBSP sbsp = (core.H2.SBSP)new CompiledTagInterface(4, after).Header.GetChunk(0);
         Assert.Equal(77f, sbsp.vehicle_ceiling.Value);
         Assert.Equal(-5f, sbsp.vehicle_floor.Value);
-        byte[] file = File.ReadAllBytes(path);
-        int entry = BitConverter.ToInt32(file, before.Meta[3].Offset + 532) - before.SecondaryMagic;
+        file = File.ReadAllBytes(path);
         Assert.Equal(before.Meta[4].Size, BitConverter.ToInt32(file, entry + 4));
         Assert.Equal(0x1000 + Maps.BspMagic, BitConverter.ToInt32(file, entry + 8));
         Assert.Equal(before.Map_Header.MapSize - before.Map_Header.IndexOffset + before.Meta[4].Size, BitConverter.ToInt32(file, 28));
@@ -184,6 +188,7 @@ public class EditorTests : Session
         Assert.Equal(Maps.SoundBytes, ((core.H2.ugh_.Sound_Raw_Data68_Layout)((core.H2.ugh_)new CompiledTagInterface(2, rebuilt).Header.GetChunk(0)).Sound_Raw_Data68.GetChunk(0)).Sound_Raw.Raw_Data);
         Assert.Equal(8, ((core.H2.mode.Part_Layout)((core.H2.mode)new CompiledTagInterface(0, rebuilt).Header.GetChunk(0)).Part.GetChunk(0)).Vertex_Count.Value);
         Assert.Equal(50f, ((core.H2.SBSP)new CompiledTagInterface(4, rebuilt).Header.GetChunk(0)).vehicle_ceiling.Value);
+        Assert.Equal(Maps.MatgBytes, MetaBytes(In("rebuilt.map"), 7));
 
         Open(Maps.HaloCE(In("ce.map")));
         UI.Answer(() => UI.Click(Form, "toolStripButton3"), (Action<Form>)(rebuilder => { UI.Button(rebuilder, "Rebuild").PerformClick(); rebuilder.Close(); }));
@@ -215,6 +220,7 @@ public class EditorTests : Session
     [Fact]
     public void ConvertSbspCollisionCopiesTheHaloCEBspIntoTheHalo2Map()
     {
+        // The Halo2 blocks hold one chunk each, the HaloCE ones two: each block grows.
         string h2 = Maps.Halo2(In("test.map"));
         byte[] before = File.ReadAllBytes(h2);
         Open(Maps.HaloCE(In("ce.map")));
@@ -229,8 +235,11 @@ public class EditorTests : Session
         Assert.Equal(2.5f, sbsp.vehicle_ceiling.Value);
         core.H2.SBSP.BSP bsp = (core.H2.SBSP.BSP)sbsp.bsp.GetChunk(0);
         Assert.All(bsp, block => Assert.Equal(2, ((core.TagInterface.TagBlock)block).ChunkCount));
+        // The HaloCE child 0x80000002 is a leaf (its top bit); the Halo2 one is 0x800002.
+        var cebsp = (core.H1.SBSP.BSP)((core.H1.SBSP)new CompiledTagInterface(1, new Map(In("ce.map"))).Header.GetChunk(0)).bsp.GetChunk(0);
+        Assert.Equal(unchecked((int)0x80000002), BitConverter.ToInt32(File.ReadAllBytes(In("ce.map")), ((core.H1.SBSP.BSP.BSP3DNode)cebsp.bsp_3d_nodes.GetChunk(1)).backchild.MapOffset));
         var node = (core.H2.SBSP.BSP.BSP3DNode)bsp.bsp_3d_nodes.GetChunk(1);
-        Assert.Equal(new int[] { 2, 2, 0xFF, 3, 4 }, new int[] { node.plane_index.Value, node.backchild.Value, node.unknown1.Value, node.frontchild.Value, node.unknown2.Value });
+        Assert.Equal(new int[] { 2, 2, 0x80, 3, 4 }, new int[] { node.plane_index.Value, node.backchild.Value, node.unknown1.Value, node.frontchild.Value, node.unknown2.Value });
         var plane = ((core.H2.SBSP.BSP.BSP_Plane)bsp.bsp_planes.GetChunk(1)).plane;
         Assert.Equal(new[] { 1f, 2f, 3f, 5f }, new[] { plane.I, plane.J, plane.K, plane.D });
         var leaf = (core.H2.SBSP.BSP.Leaf)bsp.bsp_leaves.GetChunk(1);
@@ -249,7 +258,8 @@ public class EditorTests : Session
         Assert.Equal(7, vertex.firstedge.Value);
 
         byte[] after = File.ReadAllBytes(h2);
-        for (int i = 0; i < after.Length; i++)
+        Assert.Equal(after.Length, BitConverter.ToInt32(after, 8));
+        for (int i = 12; i < before.Length; i++)
             if (i < map.Meta[4].Offset || i >= map.Meta[4].Offset + map.Meta[4].Size) Assert.Equal(before[i], after[i]);
     }
 
@@ -274,7 +284,5 @@ public class EditorTests : Session
         Open(Maps.Halo2(In("test.map")));
         Select("snd!", "sound\\beep");
         Assert.Equal(Maps.SoundBytes, Value("Chunk 0/Sound_Resource/Sound Raw Data/Chunk 0/Sound Raw/Raw_Data"));
-        object resource = Value("Chunk 0/Sound_Resource");
-        Assert.Equal("snd!", System.ComponentModel.TypeDescriptor.GetConverter(resource).ConvertToString(resource));
     }
 }

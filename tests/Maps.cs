@@ -17,9 +17,10 @@ static class Maps
     public const int H2Magic = 0x60000;
     public const int BspMagic = 0x700000;
     public const int H1Magic = 0x40440000;
+    public static readonly byte[] MatgBytes = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16 };
     public static readonly byte[] SoundBytes = Encoding.ASCII.GetBytes("SOUND-DATA-0123456789");
-    public static readonly string[] H2Names = { "objects\\cube", "sound\\beep", "sound\\sound_data", "levels\\test", "levels\\test_bsp", "levels\\test_lightmap", "objects\\biped" };
-    public static readonly string[] H2Types = { "mode", "snd!", "ugh!", "scnr", "sbsp", "ltmp", "bipd" };
+    public static readonly string[] H2Names = { "objects\\cube", "sound\\beep", "sound\\sound_data", "levels\\test", "levels\\test_bsp", "levels\\test_lightmap", "objects\\biped", "globals\\globals" };
+    public static readonly string[] H2Types = { "mode", "snd!", "ugh!", "scnr", "sbsp", "ltmp", "bipd", "matg" };
 
     public static EndianIO.EndianReader Reader(Action<BinaryWriter> write)
     {
@@ -55,6 +56,7 @@ static class Maps
     {
         TagBlock header = new TagBlock("mode", mode.Layout, 1, HaloVersionEnum.Halo2);
         mode m = (mode)header.GetChunk(0);
+        m.Name.ID = (4 << 24) | 1;
         m.Bounding_Box.CreateChunks(1);
         mode.Bounding_Box_Layout box = (mode.Bounding_Box_Layout)m.Bounding_Box.GetChunk(0);
         foreach (RealBounds b in new[] { box.X, box.Y, box.Z, box.U, box.V }) { b.Minimum_Bounds = -1; b.Maximum_Bounds = 1; }
@@ -104,10 +106,11 @@ static class Maps
 
     /// <summary>
     /// A Halo2 map: 0 mode (the cube), 1 snd!, 2 ugh!, 3 scnr, 4 sbsp, 5 ltmp (these two in a BSP
-    /// block), 6 bipd (meta bytes 7, 0, 9, then zeros). With sharedmap, the cube's raw data is written
+    /// block), 6 bipd (meta bytes 7, 0, 9, then zeros), 7 matg (MatgBytes: its layout holds none of
+    /// them). With sharedmap, the cube's raw data is written
     /// there at 0x800 and the mode tag points into shared.map.
     /// </summary>
-    public static string Halo2(string path, string sharedmap = null, int bspcount = 3)
+    public static string Halo2(string path, string sharedmap = null)
     {
         MemoryStream file = new MemoryStream();
         BinaryWriter w = new BinaryWriter(file);
@@ -135,7 +138,7 @@ static class Maps
         // The BSP block: the sbsp meta, whose first 16 bytes are the block's size, the sbsp data's
         // and the ltmp meta's addresses and 'sbsp', then the (empty) ltmp meta.
         const int block = 0x1000;
-        byte[] sbsp = Compile(H2Bsp(bspcount), block, BspMagic);
+        byte[] sbsp = Compile(H2Bsp(), block, BspMagic);
         w.Seek(block, SeekOrigin.Begin); w.Write(sbsp);
         w.Seek(block, SeekOrigin.Begin);
         w.Write(sbsp.Length); w.Write(block + 16 + BspMagic); w.Write(block + sbsp.Length + BspMagic); w.Write(Encoding.ASCII.GetBytes("psbs"));
@@ -151,7 +154,7 @@ static class Maps
         foreach (string type in H2Types) { w.Write(HaloTagType.FromTagType(type)); w.Write(-1); w.Write(-1); }
         for (int i = 0; i < tagcount; i++)
         {
-            byte[] meta = i < headers.Length ? Compile(headers[i], metaoffset, H2Magic) : i == 6 ? new byte[] { 7, 0, 9, 0, 0, 0, 0, 0, 0, 0, 0, 0 } : new byte[0];
+            byte[] meta = i < headers.Length ? Compile(headers[i], metaoffset, H2Magic) : i == 6 ? new byte[] { 7, 0, 9, 0, 0, 0, 0, 0, 0, 0, 0, 0 } : i == 7 ? MatgBytes : new byte[0];
             bool inbsp = H2Types[i] == "sbsp" || H2Types[i] == "ltmp";
             w.Seek(indexoffset + 0x20 + tagcount * 0xC + i * 0x10, SeekOrigin.Begin);
             w.Write(HaloTagType.FromTagType(H2Types[i])); w.Write(Ident(i)); w.Write(inbsp ? 0 : metaoffset + H2Magic); w.Write(inbsp ? 0 : meta.Length);
@@ -203,17 +206,16 @@ static class Maps
     }
 
     /// <summary>
-    /// A Halo2 sbsp: vehicle limits -5 and 50, a collision BSP with count chunks in each block.
+    /// A Halo2 sbsp: vehicle limits -5 and 50, a collision BSP with one chunk in each block.
     /// </summary>
-    static TagBlock H2Bsp(int count)
+    static TagBlock H2Bsp()
     {
         TagBlock header = new TagBlock("sbsp", core.H2.SBSP.Layout, 1, HaloVersionEnum.Halo2);
         core.H2.SBSP s = (core.H2.SBSP)header.GetChunk(0);
         s.vehicle_floor.Value = -5;
         s.vehicle_ceiling.Value = 50;
         s.bsp.CreateChunks(1);
-        foreach (TagBlock b in s.bsp.GetChunk(0)) b.CreateChunks(count);
-        ((core.H2.SBSP.BSP.BSP_Plane)((core.H2.SBSP.BSP)s.bsp.GetChunk(0)).bsp_planes.GetChunk(0)).plane.D = 9;
+        foreach (TagBlock b in s.bsp.GetChunk(0)) b.CreateChunks(1);
         return header;
     }
 
@@ -282,7 +284,7 @@ static class Maps
         for (int i = 0; i < 2; i++)
         {
             core.H1.SBSP.BSP.BSP3DNode node = (core.H1.SBSP.BSP.BSP3DNode)b.bsp_3d_nodes.GetChunk(i);
-            node.plane_index.Value = i + 1; node.backchild.Value = 2; node.unknown1.Value = 0x1FF; node.frontchild.Value = 3; node.unknown2.Value = 4;
+            node.plane_index.Value = i + 1; node.backchild.Value = 2; node.unknown1.Value = 0x80; node.frontchild.Value = 3; node.unknown2.Value = 4;
             RealPlane3D plane = ((core.H1.SBSP.BSP.BSP_Plane)b.bsp_planes.GetChunk(i)).plane;
             plane.I = 1; plane.J = 2; plane.K = 3; plane.D = 4 + i;
             core.H1.SBSP.BSP.Leaf leaf = (core.H1.SBSP.BSP.Leaf)b.bsp_leaves.GetChunk(i);

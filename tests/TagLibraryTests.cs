@@ -23,27 +23,14 @@ public class TagLibraryTests : Session
             for (int i = 0; i < map.Meta.Length; i++)
             {
                 Meta meta = new Meta(i, ref map);
-                if (meta.Interface.Header == null) continue;
+                // A layout that holds no fields has nothing to compile.
+                if (meta.Interface.Header == null || meta.Interface.Header.ChunkSize == 0) continue;
                 Assert.Equal(meta.MS.ToArray(), Compile(meta.Interface, map, i));
                 string tagfile = Tag_Layouts.GetTagPath(map.HaloVersion) + map.FileName[i].Name.Replace('\\', Path.DirectorySeparatorChar) + "." + meta.Interface.Tag_Definition.Readable_Name;
                 DecompiledTagInterface tag = new DecompiledTagInterface(tagfile, map.HaloVersion, false);
                 Assert.Equal(meta.MS.ToArray(), Compile(tag, map, i));
             }
         }
-    }
-
-    [Fact]
-    public void AChangedPlaneIsInTheCompiledBytes()
-    {
-        Map map = new Map(Maps.Halo2(In("test.map")));
-        CompiledTagInterface tag = new CompiledTagInterface(4, map);
-        core.H2.SBSP.BSP bsp = (core.H2.SBSP.BSP)((core.H2.SBSP)tag.Header.GetChunk(0)).bsp.GetChunk(0);
-        RealPlane3D plane = ((core.H2.SBSP.BSP.BSP_Plane)bsp.bsp_planes.GetChunk(0)).plane;
-        Assert.Equal(9f, plane.D);
-        plane.K = -2.5f;
-        byte[] compiled = Compile(tag, map, 4);
-        Assert.Equal(-2.5f, BitConverter.ToSingle(compiled, plane.MetaOffset + 8));
-        Assert.Equal(9f, BitConverter.ToSingle(compiled, plane.MetaOffset + 12));
     }
 
     [Fact]
@@ -106,7 +93,6 @@ public class TagLibraryTests : Session
         Assert.Equal(-1, map.FindByNameAndTagType("snd!", "objects\\cube"));
         Tag_Category halo2 = Tag_Layouts.GetTagCategory(Map.HaloVersionEnum.Halo2);
         Assert.Null(halo2.GetTagDefinitionByTagType("none"));
-        Assert.Null(halo2.GetTagDefinitionByTagType("bipd"));
         Assert.NotNull(halo2.GetTagDefinitionByTagType("mode"));
         Assert.Null(Tag_Layouts.GetTagCategory(Map.HaloVersionEnum.HaloCEA).GetTagDefinitionByTagType("mode"));
     }

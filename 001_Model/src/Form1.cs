@@ -23,6 +23,8 @@ namespace Model
 			core.Tag_Layouts.Layouts = new core.Tag_Layouts();
 			core.Map map = new core.Map(dialog.FileName);
 			int tagnumber = System.Array.FindIndex(map.Meta, t => t.TagType == "mode");
+			if (tagnumber == -1)
+				return;
 			new Model_Renderer(new core.CompiledTagInterface(tagnumber, map), this, this);
 		}
 

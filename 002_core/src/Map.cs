@@ -49,8 +49,6 @@ namespace core
         public class BSPInfo
         {
             public int offset;
-            public int size;
-            public int magic;
             public int tagnumber;
             public int ltmpnumber = -1;
         }
@@ -217,10 +215,8 @@ namespace core
 
                 BSPInfo bsp = new BSPInfo();
                 bsp.offset = blockoffset;
-                bsp.size = (ltmpaddress == 0 ? blockoffset + blocksize : ltmpoffset) - blockoffset;
-                bsp.magic = bspmagic;
                 bsp.tagnumber = sbspident & 0xFFFF;
-                SetBSPTag(bsp.tagnumber, blockoffset, bsp.size, bspmagic);
+                SetBSPTag(bsp.tagnumber, blockoffset, (ltmpaddress == 0 ? blockoffset + blocksize : ltmpoffset) - blockoffset, bspmagic);
                 if (ltmpident != -1 && ltmpaddress != 0)
                 {
                     bsp.ltmpnumber = ltmpident & 0xFFFF;
@@ -288,10 +284,8 @@ namespace core
                 io.In.SeekTo(fileoffset);
                 BSPInfo bsp = new BSPInfo();
                 bsp.offset = io.In.ReadInt32() - bspmagic;
-                bsp.size = fileoffset + bspsize - bsp.offset;
-                bsp.magic = bspmagic;
                 bsp.tagnumber = ident & 0xFFFF;
-                SetBSPTag(bsp.tagnumber, bsp.offset, bsp.size, bspmagic);
+                SetBSPTag(bsp.tagnumber, bsp.offset, fileoffset + bspsize - bsp.offset, bspmagic);
                 SBSP.sbsp[i] = bsp;
             }
         }

@@ -73,7 +73,6 @@ namespace core
         private string tagtype;
         private TagBlockLayout layout;
         private string pluginpath;
-        private int version;
         private string readablename;
         public HaloVersionEnum HaloVersion;
 
@@ -92,7 +91,6 @@ namespace core
             this.tagtype = tagtype;
             this.layout = layout;
             this.pluginpath = pluginpath;
-            this.version = version;
             this.readablename = readablename;
         }
 

@@ -89,15 +89,15 @@ namespace Microsoft.DirectX
 namespace Microsoft.DirectX.Direct3D
 {
     [Flags]
-    public enum VertexFormats { None = 0, Position = 0x2, Normal = 0x10, Diffuse = 0x40, Specular = 0x80, Texture1 = 0x100 }
-    public enum FillMode { Point = 1, WireFrame = 2, Solid = 3 }
+    public enum VertexFormats { Position = 0x2, Normal = 0x10, Diffuse = 0x40, Specular = 0x80, Texture1 = 0x100 }
+    public enum FillMode { WireFrame = 2, Solid = 3 }
     public enum PrimitiveType { TriangleList = 4, TriangleStrip = 5 }
-    public enum Usage { None = 0, WriteOnly = 8 }
-    public enum Pool { Default = 0, Managed = 1 }
+    public enum Usage { WriteOnly = 8 }
+    public enum Pool { Managed = 1 }
     public enum LockFlags { None = 0 }
     [Flags]
     public enum ClearFlags { Target = 1, ZBuffer = 2 }
-    public enum DeviceType { Hardware = 1, Reference = 2 }
+    public enum DeviceType { Hardware = 1 }
     [Flags]
     public enum CreateFlags { SoftwareVertexProcessing = 0x20 }
     public enum SwapEffect { Discard = 1 }
@@ -153,6 +153,7 @@ namespace Microsoft.DirectX.Direct3D
     {
         internal GraphicsStream stream = new GraphicsStream();
         internal int stride;
+        private byte[] vertices = new byte[0];
 
         public VertexBuffer(Type typeVertexType, int numVerts, Device device, Usage usage, VertexFormats vertexFormat, Pool pool)
         {
@@ -160,15 +161,14 @@ namespace Microsoft.DirectX.Direct3D
         }
 
         public GraphicsStream Lock(int offsetToLock, int sizeToLock, LockFlags flags) { stream.bytes.Clear(); return stream; }
-        public void Unlock() { }
+        public void Unlock() { vertices = stream.bytes.ToArray(); }
 
         /// <summary>
         /// The position (the first three floats) of a vertex.
         /// </summary>
         internal Vector3 Position(int index)
         {
-            byte[] b = stream.bytes.ToArray();
-            return new Vector3(BitConverter.ToSingle(b, index * stride), BitConverter.ToSingle(b, index * stride + 4), BitConverter.ToSingle(b, index * stride + 8));
+            return new Vector3(BitConverter.ToSingle(vertices, index * stride), BitConverter.ToSingle(vertices, index * stride + 4), BitConverter.ToSingle(vertices, index * stride + 8));
         }
     }
 
@@ -204,6 +204,7 @@ namespace Microsoft.DirectX.Direct3D
 
         public void Clear(ClearFlags flags, Color color, float zdepth, int stencil)
         {
+            if (backbuffer != null) backbuffer.Dispose();
             backbuffer = new Bitmap(Math.Max(1, control.ClientSize.Width), Math.Max(1, control.ClientSize.Height));
             using (Graphics g = Graphics.FromImage(backbuffer)) g.Clear(color);
         }

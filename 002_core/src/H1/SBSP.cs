@@ -4,7 +4,7 @@ using static core.Map;
 namespace core.H1
 {
     /// <summary>
-    /// The HaloCE structure BSP: the vehicle limits and the collision BSP. The 0xBC bytes before the
+    /// The HaloCE structure BSP: the vehicle limits and the collision BSP. The 0xB0 bytes before the
     /// collision BSP block are kept as they are read; the rest of the tag is not read.
     /// </summary>
     public class SBSP : TagBlockLayout
@@ -12,7 +12,7 @@ namespace core.H1
         public Padding lightmaps = new Padding("Lightmaps", 16);
         public RealFloat vehicle_floor = new RealFloat("Vehicle Floor");
         public RealFloat vehicle_ceiling = new RealFloat("Vehicle Ceiling");
-        public Padding pad1 = new Padding(0xA4);
+        public Padding pad1 = new Padding(0x98);
         public TagBlock bsp = new TagBlock("Collision BSP", BSP.Layout, HaloVersionEnum.HaloCE);
 
         public SBSP()
@@ -55,25 +55,28 @@ namespace core.H1
             public static readonly BSP Layout = new BSP();
 
             /// <summary>
-            /// 12 bytes: the plane index, then each child as a low word and a high part.
+            /// 12 bytes: the plane index, then each 32-bit child as its low word, its third byte and
+            /// its top byte (which holds the leaf flag).
             /// </summary>
             public class BSP3DNode : TagBlockLayout
             {
                 public LongInteger plane_index = new LongInteger("Plane");
                 public ShortInteger backchild = new ShortInteger("Back Child");
-                public ShortInteger unknown1 = new ShortInteger("Back Child High");
+                public Padding pad1 = new Padding(1);
+                public ByteInteger unknown1 = new ByteInteger("Back Child High");
                 public ShortInteger frontchild = new ShortInteger("Front Child");
+                public Padding pad2 = new Padding(1);
                 public ByteInteger unknown2 = new ByteInteger("Front Child High");
-                public Padding pad = new Padding(1);
 
                 public BSP3DNode()
                 {
                     Add(plane_index);
                     Add(backchild);
+                    Add(pad1);
                     Add(unknown1);
                     Add(frontchild);
+                    Add(pad2);
                     Add(unknown2);
-                    Add(pad);
                 }
 
                 public static readonly BSP3DNode Layout = new BSP3DNode();

@@ -5,8 +5,8 @@ namespace core.H2
 {
     /// <summary>
     /// The Halo2 scenario: its structure BSPs at 0x210, and the element layouts of the lists that
-    /// Predicted_Scenario_Resources names. The fields before the structure BSPs are kept as they are
-    /// read; those after them are not read.
+    /// Predicted_Scenario_Resources names (nothing of them is read: they hold no fields). The fields
+    /// before the structure BSPs are kept as they are read; those after them are not read.
     /// </summary>
     public class scnr : TagBlockLayout
     {
@@ -48,319 +48,93 @@ namespace core.H2
             public static readonly Structure_BSP_Layout Layout = new Structure_BSP_Layout();
         }
 
-        /// <summary>
-        /// 40 bytes taken.
-        /// </summary>
         public class Obstacle_Palette_Layout : TagBlockLayout
         {
-            public TagReference Name = new TagReference("Name");
-            public Padding pad1 = new Padding(32);
-
-            public Obstacle_Palette_Layout()
-            {
-                Add(Name);
-                Add(pad1);
-            }
-
             public static readonly Obstacle_Palette_Layout Layout = new Obstacle_Palette_Layout();
         }
 
-        /// <summary>
-        /// 76 bytes taken.
-        /// </summary>
         public class Obstacle_Placement_Layout : TagBlockLayout
         {
-            public ShortInteger Type_Index = new ShortInteger("Type Index");
-            public ShortInteger Name_Index = new ShortInteger("Name Index");
-            public Padding pad1 = new Padding(72);
-
-            public Obstacle_Placement_Layout()
-            {
-                Add(Type_Index);
-                Add(Name_Index);
-                Add(pad1);
-            }
-
             public static readonly Obstacle_Placement_Layout Layout = new Obstacle_Placement_Layout();
         }
 
-        /// <summary>
-        /// 40 bytes taken.
-        /// </summary>
         public class Light_Palette_Layout : TagBlockLayout
         {
-            public TagReference Name = new TagReference("Name");
-            public Padding pad1 = new Padding(32);
-
-            public Light_Palette_Layout()
-            {
-                Add(Name);
-                Add(pad1);
-            }
-
             public static readonly Light_Palette_Layout Layout = new Light_Palette_Layout();
         }
 
-        /// <summary>
-        /// 108 bytes taken.
-        /// </summary>
         public class Light_Placement_Layout : TagBlockLayout
         {
-            public ShortInteger Type_Index = new ShortInteger("Type Index");
-            public ShortInteger Name_Index = new ShortInteger("Name Index");
-            public Padding pad1 = new Padding(104);
-
-            public Light_Placement_Layout()
-            {
-                Add(Type_Index);
-                Add(Name_Index);
-                Add(pad1);
-            }
-
             public static readonly Light_Placement_Layout Layout = new Light_Placement_Layout();
         }
 
-        /// <summary>
-        /// 40 bytes taken.
-        /// </summary>
         public class Scenery_Palette_Layout : TagBlockLayout
         {
-            public TagReference Name = new TagReference("Name");
-            public Padding pad1 = new Padding(32);
-
-            public Scenery_Palette_Layout()
-            {
-                Add(Name);
-                Add(pad1);
-            }
-
             public static readonly Scenery_Palette_Layout Layout = new Scenery_Palette_Layout();
         }
 
-        /// <summary>
-        /// 92 bytes taken.
-        /// </summary>
         public class Scenery_Placement_Layout : TagBlockLayout
         {
-            public ShortInteger Type_Index = new ShortInteger("Type Index");
-            public ShortInteger Name_Index = new ShortInteger("Name Index");
-            public Padding pad1 = new Padding(88);
-
-            public Scenery_Placement_Layout()
-            {
-                Add(Type_Index);
-                Add(Name_Index);
-                Add(pad1);
-            }
-
             public static readonly Scenery_Placement_Layout Layout = new Scenery_Placement_Layout();
         }
 
-        /// <summary>
-        /// 40 bytes taken.
-        /// </summary>
         public class Machine_Palette_Layout : TagBlockLayout
         {
-            public TagReference Name = new TagReference("Name");
-            public Padding pad1 = new Padding(32);
-
-            public Machine_Palette_Layout()
-            {
-                Add(Name);
-                Add(pad1);
-            }
-
             public static readonly Machine_Palette_Layout Layout = new Machine_Palette_Layout();
         }
 
-        /// <summary>
-        /// 72 bytes taken.
-        /// </summary>
         public class Machine_Placement_Layout : TagBlockLayout
         {
-            public ShortInteger Type_Index = new ShortInteger("Type Index");
-            public ShortInteger Name_Index = new ShortInteger("Name Index");
-            public Padding pad1 = new Padding(68);
-
-            public Machine_Placement_Layout()
-            {
-                Add(Type_Index);
-                Add(Name_Index);
-                Add(pad1);
-            }
-
             public static readonly Machine_Placement_Layout Layout = new Machine_Placement_Layout();
         }
 
-        /// <summary>
-        /// 40 bytes taken.
-        /// </summary>
         public class Control_Palette_Layout : TagBlockLayout
         {
-            public TagReference Name = new TagReference("Name");
-            public Padding pad1 = new Padding(32);
-
-            public Control_Palette_Layout()
-            {
-                Add(Name);
-                Add(pad1);
-            }
-
             public static readonly Control_Palette_Layout Layout = new Control_Palette_Layout();
         }
 
-        /// <summary>
-        /// 68 bytes taken.
-        /// </summary>
         public class Control_Placement_Layout : TagBlockLayout
         {
-            public ShortInteger Type_Index = new ShortInteger("Type Index");
-            public ShortInteger Name_Index = new ShortInteger("Name Index");
-            public Padding pad1 = new Padding(64);
-
-            public Control_Placement_Layout()
-            {
-                Add(Type_Index);
-                Add(Name_Index);
-                Add(pad1);
-            }
-
             public static readonly Control_Placement_Layout Layout = new Control_Placement_Layout();
         }
 
-        /// <summary>
-        /// 40 bytes taken.
-        /// </summary>
         public class Device_Groups_Layout : TagBlockLayout
         {
-            public String Name = new String("Name");
-            public RealFloat Initial_Value = new RealFloat("Initial Value");
-            public Padding pad1 = new Padding(4);
-
-            public Device_Groups_Layout()
-            {
-                Add(Name);
-                Add(Initial_Value);
-                Add(pad1);
-            }
-
             public static readonly Device_Groups_Layout Layout = new Device_Groups_Layout();
         }
 
-        /// <summary>
-        /// 8 bytes taken.
-        /// </summary>
         public class Decal_Palette_Layout : TagBlockLayout
         {
-            public TagReference Name = new TagReference("Name");
-
-            public Decal_Palette_Layout()
-            {
-                Add(Name);
-            }
-
             public static readonly Decal_Palette_Layout Layout = new Decal_Palette_Layout();
         }
 
-        /// <summary>
-        /// 16 bytes taken.
-        /// </summary>
         public class Decal_Placement_Layout : TagBlockLayout
         {
-            public ShortInteger Palette_Index = new ShortInteger("Palette Index");
-            public Padding pad1 = new Padding(14);
-
-            public Decal_Placement_Layout()
-            {
-                Add(Palette_Index);
-                Add(pad1);
-            }
-
             public static readonly Decal_Placement_Layout Layout = new Decal_Placement_Layout();
         }
 
-        /// <summary>
-        /// 8 bytes taken.
-        /// </summary>
         public class Skies_Layout : TagBlockLayout
         {
-            public TagReference Sky = new TagReference("Sky");
-
-            public Skies_Layout()
-            {
-                Add(Sky);
-            }
-
             public static readonly Skies_Layout Layout = new Skies_Layout();
         }
 
-        /// <summary>
-        /// 40 bytes taken.
-        /// </summary>
         public class Sound_Scenery_Palette_Layout : TagBlockLayout
         {
-            public TagReference Name = new TagReference("Name");
-            public Padding pad1 = new Padding(32);
-
-            public Sound_Scenery_Palette_Layout()
-            {
-                Add(Name);
-                Add(pad1);
-            }
-
             public static readonly Sound_Scenery_Palette_Layout Layout = new Sound_Scenery_Palette_Layout();
         }
 
-        /// <summary>
-        /// 80 bytes taken.
-        /// </summary>
         public class Sound_Scenery_Placement_Layout : TagBlockLayout
         {
-            public ShortInteger Type_Index = new ShortInteger("Type Index");
-            public ShortInteger Name_Index = new ShortInteger("Name Index");
-            public Padding pad1 = new Padding(76);
-
-            public Sound_Scenery_Placement_Layout()
-            {
-                Add(Type_Index);
-                Add(Name_Index);
-                Add(pad1);
-            }
-
             public static readonly Sound_Scenery_Placement_Layout Layout = new Sound_Scenery_Placement_Layout();
         }
 
-        /// <summary>
-        /// 40 bytes taken.
-        /// </summary>
         public class Ambient_Sounds_Layout : TagBlockLayout
         {
-            public TagReference Name = new TagReference("Name");
-            public Padding pad1 = new Padding(32);
-
-            public Ambient_Sounds_Layout()
-            {
-                Add(Name);
-                Add(pad1);
-            }
-
             public static readonly Ambient_Sounds_Layout Layout = new Ambient_Sounds_Layout();
         }
 
-        /// <summary>
-        /// 48 bytes taken.
-        /// </summary>
         public class Decorators_Layout : TagBlockLayout
         {
-            public TagReference Decorator = new TagReference("Decorator");
-            public Padding pad1 = new Padding(40);
-
-            public Decorators_Layout()
-            {
-                Add(Decorator);
-                Add(pad1);
-            }
-
             public static readonly Decorators_Layout Layout = new Decorators_Layout();
         }
     }

@@ -82,10 +82,7 @@ namespace core.IO
             public override short ReadInt16() { return BitConverter.ToInt16(ReadOrdered(2), 0); }
             public override ushort ReadUInt16() { return BitConverter.ToUInt16(ReadOrdered(2), 0); }
             public override int ReadInt32() { return BitConverter.ToInt32(ReadOrdered(4), 0); }
-            public override uint ReadUInt32() { return BitConverter.ToUInt32(ReadOrdered(4), 0); }
-            public override long ReadInt64() { return BitConverter.ToInt64(ReadOrdered(8), 0); }
             public override float ReadSingle() { return BitConverter.ToSingle(ReadOrdered(4), 0); }
-            public override double ReadDouble() { return BitConverter.ToDouble(ReadOrdered(8), 0); }
         }
 
         public class EndianWriter : BinaryWriter
@@ -106,10 +103,7 @@ namespace core.IO
             public override void Write(short value) { base.Write(Order(BitConverter.GetBytes(value), endiantype)); }
             public override void Write(ushort value) { base.Write(Order(BitConverter.GetBytes(value), endiantype)); }
             public override void Write(int value) { base.Write(Order(BitConverter.GetBytes(value), endiantype)); }
-            public override void Write(uint value) { base.Write(Order(BitConverter.GetBytes(value), endiantype)); }
-            public override void Write(long value) { base.Write(Order(BitConverter.GetBytes(value), endiantype)); }
             public override void Write(float value) { base.Write(Order(BitConverter.GetBytes(value), endiantype)); }
-            public override void Write(double value) { base.Write(Order(BitConverter.GetBytes(value), endiantype)); }
         }
     }
 }

@@ -55,7 +55,6 @@ namespace core.TagInterface
         public int ChunkCount { get { return chunks.Count; } }
         public int ChunkSize { get { return layout.Chunk_Size; } }
         public int Padding_Interval { get { return padding_interval; } }
-        public HaloVersionEnum HaloVersion { get { return haloversion; } }
         public Pointer Translation { get { return translation; } }
 
         public TagBlockLayout GetChunk(int index)

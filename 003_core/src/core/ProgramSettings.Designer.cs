@@ -19,88 +19,58 @@ namespace core
         {
             this.H1TagPathLabel = new System.Windows.Forms.Label();
             this.H1TagPathBox = new System.Windows.Forms.TextBox();
-            this.H1TagPathButton = new System.Windows.Forms.Button();
             this.H2TagPathLabel = new System.Windows.Forms.Label();
             this.H2TagPathBox = new System.Windows.Forms.TextBox();
-            this.H2TagPathButton = new System.Windows.Forms.Button();
             this.SharedMapLabel = new System.Windows.Forms.Label();
             this.SharedMapBox = new System.Windows.Forms.TextBox();
-            this.SharedMapButton = new System.Windows.Forms.Button();
             this.SPSharedMapLabel = new System.Windows.Forms.Label();
             this.SPSharedMapBox = new System.Windows.Forms.TextBox();
-            this.SPSharedMapButton = new System.Windows.Forms.Button();
             this.MainMenuMapLabel = new System.Windows.Forms.Label();
             this.MainMenuMapBox = new System.Windows.Forms.TextBox();
-            this.MainMenuMapButton = new System.Windows.Forms.Button();
             this.OverwriteBox = new System.Windows.Forms.CheckBox();
             this.OKButton = new System.Windows.Forms.Button();
             this.CancelSettingsButton = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
-            // H1TagPathLabel, H1TagPathBox, H1TagPathButton
+            // H1TagPathLabel, H1TagPathBox
             // 
             this.H1TagPathLabel.Location = new System.Drawing.Point(12, 15);
             this.H1TagPathLabel.Size = new System.Drawing.Size(150, 20);
             this.H1TagPathLabel.Text = "HaloCE tag folder";
             this.H1TagPathBox.Location = new System.Drawing.Point(165, 12);
             this.H1TagPathBox.Size = new System.Drawing.Size(300, 20);
-            this.H1TagPathButton.Location = new System.Drawing.Point(471, 10);
-            this.H1TagPathButton.Size = new System.Drawing.Size(30, 23);
-            this.H1TagPathButton.Text = "...";
-            this.H1TagPathButton.Tag = this.H1TagPathBox;
-            this.H1TagPathButton.Click += new System.EventHandler(this.BrowseFolder_Click);
             // 
-            // H2TagPathLabel, H2TagPathBox, H2TagPathButton
+            // H2TagPathLabel, H2TagPathBox
             // 
             this.H2TagPathLabel.Location = new System.Drawing.Point(12, 44);
             this.H2TagPathLabel.Size = new System.Drawing.Size(150, 20);
             this.H2TagPathLabel.Text = "Halo2 tag folder";
             this.H2TagPathBox.Location = new System.Drawing.Point(165, 41);
             this.H2TagPathBox.Size = new System.Drawing.Size(300, 20);
-            this.H2TagPathButton.Location = new System.Drawing.Point(471, 39);
-            this.H2TagPathButton.Size = new System.Drawing.Size(30, 23);
-            this.H2TagPathButton.Text = "...";
-            this.H2TagPathButton.Tag = this.H2TagPathBox;
-            this.H2TagPathButton.Click += new System.EventHandler(this.BrowseFolder_Click);
             // 
-            // SharedMapLabel, SharedMapBox, SharedMapButton
+            // SharedMapLabel, SharedMapBox
             // 
             this.SharedMapLabel.Location = new System.Drawing.Point(12, 73);
             this.SharedMapLabel.Size = new System.Drawing.Size(150, 20);
             this.SharedMapLabel.Text = "shared.map";
             this.SharedMapBox.Location = new System.Drawing.Point(165, 70);
             this.SharedMapBox.Size = new System.Drawing.Size(300, 20);
-            this.SharedMapButton.Location = new System.Drawing.Point(471, 68);
-            this.SharedMapButton.Size = new System.Drawing.Size(30, 23);
-            this.SharedMapButton.Text = "...";
-            this.SharedMapButton.Tag = this.SharedMapBox;
-            this.SharedMapButton.Click += new System.EventHandler(this.BrowseMap_Click);
             // 
-            // SPSharedMapLabel, SPSharedMapBox, SPSharedMapButton
+            // SPSharedMapLabel, SPSharedMapBox
             // 
             this.SPSharedMapLabel.Location = new System.Drawing.Point(12, 102);
             this.SPSharedMapLabel.Size = new System.Drawing.Size(150, 20);
             this.SPSharedMapLabel.Text = "single_player_shared.map";
             this.SPSharedMapBox.Location = new System.Drawing.Point(165, 99);
             this.SPSharedMapBox.Size = new System.Drawing.Size(300, 20);
-            this.SPSharedMapButton.Location = new System.Drawing.Point(471, 97);
-            this.SPSharedMapButton.Size = new System.Drawing.Size(30, 23);
-            this.SPSharedMapButton.Text = "...";
-            this.SPSharedMapButton.Tag = this.SPSharedMapBox;
-            this.SPSharedMapButton.Click += new System.EventHandler(this.BrowseMap_Click);
             // 
-            // MainMenuMapLabel, MainMenuMapBox, MainMenuMapButton
+            // MainMenuMapLabel, MainMenuMapBox
             // 
             this.MainMenuMapLabel.Location = new System.Drawing.Point(12, 131);
             this.MainMenuMapLabel.Size = new System.Drawing.Size(150, 20);
             this.MainMenuMapLabel.Text = "mainmenu.map";
             this.MainMenuMapBox.Location = new System.Drawing.Point(165, 128);
             this.MainMenuMapBox.Size = new System.Drawing.Size(300, 20);
-            this.MainMenuMapButton.Location = new System.Drawing.Point(471, 126);
-            this.MainMenuMapButton.Size = new System.Drawing.Size(30, 23);
-            this.MainMenuMapButton.Text = "...";
-            this.MainMenuMapButton.Tag = this.MainMenuMapBox;
-            this.MainMenuMapButton.Click += new System.EventHandler(this.BrowseMap_Click);
             // 
             // OverwriteBox
             // 
@@ -128,11 +98,11 @@ namespace core
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(513, 225);
             this.Controls.AddRange(new System.Windows.Forms.Control[] {
-            this.H1TagPathLabel, this.H1TagPathBox, this.H1TagPathButton,
-            this.H2TagPathLabel, this.H2TagPathBox, this.H2TagPathButton,
-            this.SharedMapLabel, this.SharedMapBox, this.SharedMapButton,
-            this.SPSharedMapLabel, this.SPSharedMapBox, this.SPSharedMapButton,
-            this.MainMenuMapLabel, this.MainMenuMapBox, this.MainMenuMapButton,
+            this.H1TagPathLabel, this.H1TagPathBox,
+            this.H2TagPathLabel, this.H2TagPathBox,
+            this.SharedMapLabel, this.SharedMapBox,
+            this.SPSharedMapLabel, this.SPSharedMapBox,
+            this.MainMenuMapLabel, this.MainMenuMapBox,
             this.OverwriteBox, this.OKButton, this.CancelSettingsButton});
             this.Name = "ProgramSettings";
             this.Text = "Settings";
@@ -144,19 +114,14 @@ namespace core
 
         private System.Windows.Forms.Label H1TagPathLabel;
         private System.Windows.Forms.TextBox H1TagPathBox;
-        private System.Windows.Forms.Button H1TagPathButton;
         private System.Windows.Forms.Label H2TagPathLabel;
         private System.Windows.Forms.TextBox H2TagPathBox;
-        private System.Windows.Forms.Button H2TagPathButton;
         private System.Windows.Forms.Label SharedMapLabel;
         private System.Windows.Forms.TextBox SharedMapBox;
-        private System.Windows.Forms.Button SharedMapButton;
         private System.Windows.Forms.Label SPSharedMapLabel;
         private System.Windows.Forms.TextBox SPSharedMapBox;
-        private System.Windows.Forms.Button SPSharedMapButton;
         private System.Windows.Forms.Label MainMenuMapLabel;
         private System.Windows.Forms.TextBox MainMenuMapBox;
-        private System.Windows.Forms.Button MainMenuMapButton;
         private System.Windows.Forms.CheckBox OverwriteBox;
         private System.Windows.Forms.Button OKButton;
         private System.Windows.Forms.Button CancelSettingsButton;

@@ -31,21 +31,6 @@ namespace core
             OverwriteBox.Checked = OverwriteExistingTags;
         }
 
-        private void BrowseFolder_Click(object sender, EventArgs e)
-        {
-            TextBox box = (TextBox)((Button)sender).Tag;
-            FolderBrowserDialog dialog = new FolderBrowserDialog();
-            if (dialog.ShowDialog() == DialogResult.OK) box.Text = dialog.SelectedPath;
-        }
-
-        private void BrowseMap_Click(object sender, EventArgs e)
-        {
-            TextBox box = (TextBox)((Button)sender).Tag;
-            OpenFileDialog dialog = new OpenFileDialog();
-            dialog.Filter = "Map (*.map) | *.map";
-            if (dialog.ShowDialog() == DialogResult.OK) box.Text = dialog.FileName;
-        }
-
         private void OKButton_Click(object sender, EventArgs e)
         {
             H1_Tag_Path = FolderPath(H1TagPathBox.Text);

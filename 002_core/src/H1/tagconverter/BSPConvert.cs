@@ -22,6 +22,10 @@ namespace core.H1.tagconverter
             core.H2.SBSP mbsp = (core.H2.SBSP)h2taginterface.Header.GetChunk(0);
             core.H2.SBSP.BSP mbsp2 = (core.H2.SBSP.BSP)mbsp.bsp.GetChunk(0);
 
+            // How many chunks each h2 block holds in the map: one that grows can't stay where it is.
+            int[] h2counts = new int[mbsp2.Count];
+            for (int i = 0; i < mbsp2.Count; i++) h2counts[i] = ((TagBlock)mbsp2[i]).ChunkCount;
+
             // Each destination block is resized to the source count before its loop, so chunk i on
             // one side always matches chunk i on the other. Because element order is kept, every
             // index stored in one block still points at the same element in another.
@@ -129,16 +133,25 @@ namespace core.H1.tagconverter
                 mnode.firstedge.Value = node.firstedge.Value;
             }
 
-            // The BSP blocks are written in place, each at its own offset in the h2 map, the bsp
-            // block's chunk first with the new counts.
+            // The BSP blocks are written in place, each at its own offset in the h2 map; a block
+            // that grew (or was empty) goes to the end of the map file, and its pointer with it.
+            // Then the bsp block's chunk, with the new counts and pointers, and the map's size.
             h2map.io.Open();
-            h2map.io.Out.SeekTo(mbsp.bsp.Translation.Map_Translation_Offset);
-            mbsp.bsp.WriteChunks(ref h2map.io.Out, h2taginterface.MetaMagic, h2taginterface.Offset, h2taginterface.Mode);
-            foreach (TagBlock block in mbsp2)
+            for (int i = 0; i < mbsp2.Count; i++)
             {
+                TagBlock block = (TagBlock)mbsp2[i];
+                if (block.ChunkCount > h2counts[i])
+                {
+                    block.Translation.Map_Translation_Offset = (int)h2map.io.Out.BaseStream.Length;
+                    block.Translation.Meta_Translation_Offset = block.Translation.Map_Translation_Offset - h2taginterface.Offset;
+                }
                 h2map.io.Out.SeekTo(block.Translation.Map_Translation_Offset);
                 block.WriteChunks(ref h2map.io.Out, h2taginterface.MetaMagic, h2taginterface.Offset, h2taginterface.Mode);
             }
+            h2map.io.Out.SeekTo(mbsp.bsp.Translation.Map_Translation_Offset);
+            mbsp.bsp.WriteChunks(ref h2map.io.Out, h2taginterface.MetaMagic, h2taginterface.Offset, h2taginterface.Mode);
+            h2map.io.Out.SeekTo(8);
+            h2map.io.Out.Write((int)h2map.io.Out.BaseStream.Length);
 
             // The h1 values go into the h2 tag's own vehicle limits, at their h2 offsets.
             mbsp.vehicle_ceiling.Value = bsp.vehicle_ceiling.Value;

@@ -7,8 +7,8 @@ namespace core.Rebuilder
 {
     /// <summary>
     /// Rebuilds an open Halo2 map into a new map file: each tag's meta is compiled from its
-    /// interface and laid out after the index in tag order, the index and header sizes are set to
-    /// match, and all else is copied as it is.
+    /// interface (or copied, where its layout doesn't hold all of it) and laid out after the index
+    /// in tag order, the index and header sizes are set to match, and all else is copied as it is.
     /// </summary>
     public partial class Rebuilder : Form
     {
@@ -53,8 +53,9 @@ namespace core.Rebuilder
                 int offset = (int)ms.Length;
                 Map.TagInfo tag = map.Meta[i];
                 CompiledTagInterface tagi = tag.Interface ?? new CompiledTagInterface(i, map);
-                byte[] metabytes = tagi.Header == null ? new Meta(i, ref map).MS.ToArray()
-                    : TagCompiler.CompileMetaFromTagInterface(tagi, offset, map.SecondaryMagic).MS.ToArray();
+                byte[] metabytes = tagi.Header == null ? null : TagCompiler.CompileMetaFromTagInterface(tagi, offset, map.SecondaryMagic).MS.ToArray();
+                // A layout that doesn't hold all of the meta would lose the rest: the map's bytes are kept.
+                if (metabytes == null || metabytes.Length < tag.Size) metabytes = new Meta(i, ref map).MS.ToArray();
                 io.Out.SeekTo(offset);
                 io.Out.Write(metabytes);
                 io.Out.SeekTo(map.TagEntriesOffset + i * 0x10 + 8);
