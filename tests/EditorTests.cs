@@ -113,7 +113,6 @@ public class EditorTests : Session
         Assert.NotEqual(MetaBytes(map, 0), compiled);
 
         Select("mode", "objects\\cube");
-
         File.WriteAllBytes(tagfile, new byte[] { 1, 2, 3 });
         UI.Answer(() => UI.Click(Form, "decompilemetatomapbutton"));
         Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(tagfile));
