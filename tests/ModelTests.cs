@@ -39,4 +39,27 @@ public class ModelTests : Session
         Assert.True(camera.Position_Vector.X < start.X && camera.Position_Vector.Z < start.Z);
         window.Close();
     }
+
+    [Fact]
+    public void TheViewerDrawsNothingForAHaloCEMapAndReturnsWhenItsWindowCloses()
+    {
+        Map map = new Map(Maps.HaloCE(In("ce.map")));
+        Form window = new Form();
+        window.Show();
+        Timer close = new Timer();
+        close.Interval = 100;
+        close.Tick += delegate { window.Close(); };
+        close.Start();
+        Assert.Null(new Model_Renderer(new CompiledTagInterface(map.SBSP.sbsp[0].tagnumber, map), window, window).model);
+        close.Dispose();
+    }
+
+    [Fact]
+    public void ANormalWithNegativeComponentsKeepsThemWhenCompressed()
+    {
+        Vector3 normal = Model.Model.DecompressNormal(Model.Model.CompressNormal(new Vector3(-0.6f, 0.8f, -1f)));
+        Assert.Equal(-0.6f, normal.X, 2);
+        Assert.Equal(0.8f, normal.Y, 2);
+        Assert.Equal(-1f, normal.Z, 2);
+    }
 }

@@ -11,7 +11,7 @@ namespace Model
 		}
 
 		/// <summary>
-		/// Asks for a Halo2 map and draws its first mode tag; the renderer's loop never returns.
+		/// Asks for a Halo2 map and draws its first mode tag; the renderer's loop runs until the window closes.
 		/// </summary>
 		protected override void OnShown(System.EventArgs e)
 		{

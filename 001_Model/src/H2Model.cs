@@ -158,6 +158,9 @@ namespace Model
 					}
 
 				}
+				// The next call builds its own buffers, so this call's are released once drawn.
+				buffer.Vertex_Buffer.Dispose();
+				buffer.Index_Buffer.Dispose();
 			}
 		}
 		

@@ -218,7 +218,7 @@ namespace Model
 			int normalizedx = Convert.ToInt32(normalizationfactorx);
 			if (xsign == true)
 			{
-				normalizedx = (-normalizedx) + 1;
+				normalizedx = 1023 - normalizedx;
 				normalizedx = normalizedx | 1024;
 			}
 			//Y
@@ -232,7 +232,7 @@ namespace Model
 			int normalizedy = Convert.ToInt32(normalizationfactory);
 			if (ysign == true)
 			{
-				normalizedy = (-normalizedy) + 1;
+				normalizedy = 1023 - normalizedy;
 				normalizedy = normalizedy | 1024;
 			}
 			normalizedy = normalizedy << 11;
@@ -247,7 +247,7 @@ namespace Model
 			int normalizedz = Convert.ToInt32(normalizationfactorz);
 			if (zsign == true)
 			{
-				normalizedz = (-normalizedz) + 1;
+				normalizedz = 511 - normalizedz;
 				normalizedz = normalizedz | 512;
 			}
 			normalizedz = normalizedz << 22;

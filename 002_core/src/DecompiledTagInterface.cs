@@ -22,6 +22,12 @@ namespace core
 			: base(InterfaceMode.DecompiledTagMode)
 		{
 			this.haloversion = haloversion;
+			// The tag name is the file path with the tag folder prefix and the last extension
+			// stripped; a path outside that folder or without a '.' throws here, before the file is
+			// opened.
+			string tag_path_removed = filename.Substring(Tag_Layouts.GetTagPath(haloversion).Length);
+			tag_path_removed = tag_path_removed.Substring(0, tag_path_removed.LastIndexOf('.'));
+			tagname = tag_path_removed;
 			io = new EndianIO(filename, EndianType.BigEndian);
 			io.Open();
 			// The tag type code is read from offset 36 as 4 characters; if that read throws,
@@ -34,11 +40,6 @@ namespace core
 			catch
 			{
 			}
-			// The tag name is the file path with the tag folder prefix and the last extension
-			// stripped; a path outside that folder or without a '.' throws here.
-			string tag_path_removed = filename.Substring(Tag_Layouts.GetTagPath(haloversion).Length);
-			tag_path_removed = tag_path_removed.Substring(0, tag_path_removed.LastIndexOf('.'));
-			tagname = tag_path_removed;
 			tagdef = Tag_Layouts.GetTagCategory(haloversion).GetTagDefinitionByTagType(tagtype);
 			if (tagdef != null)
 			{

@@ -182,8 +182,8 @@ namespace core
 
             // recursive tagblock traversing
             map.io.Open();
-            RecursivelyReadElements(header);
-            map.io.Close();
+            try { RecursivelyReadElements(header); }
+            finally { map.io.Close(); }
         }
 
         /// <summary>

@@ -162,6 +162,7 @@ namespace Microsoft.DirectX.Direct3D
 
         public GraphicsStream Lock(int offsetToLock, int sizeToLock, LockFlags flags) { stream.bytes.Clear(); return stream; }
         public void Unlock() { vertices = stream.bytes.ToArray(); }
+        public void Dispose() { vertices = new byte[0]; }
 
         /// <summary>
         /// The position (the first three floats) of a vertex.
@@ -179,6 +180,7 @@ namespace Microsoft.DirectX.Direct3D
         public IndexBuffer(Type typeIndexType, int numberIndices, Device device, Usage usage, Pool pool) { }
         public void SetData(object data, int lockAtOffset, LockFlags flags) { indices = (short[])((short[])data).Clone(); }
         public void Unlock() { }
+        public void Dispose() { indices = new short[0]; }
     }
 
     /// <summary>

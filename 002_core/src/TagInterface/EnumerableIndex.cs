@@ -55,7 +55,7 @@ namespace core.TagInterface
         public override BaseObject Clone()
         {
             EnumerableIndex n = new EnumerableIndex(name);
-            n.ChunkNames = this.ChunkNames;
+            n.ChunkNames = (Enumerator)this.ChunkNames.Clone();
             n.index = this.index;
             n.SetMetaOffset(this.MetaOffset);
             n.SetOffset(this.Offset);
