@@ -11,7 +11,8 @@ namespace Model
 		}
 
 		/// <summary>
-		/// Asks for a Halo2 map and draws its first mode tag; the renderer's loop runs until the window closes.
+		/// Asks for a Halo2 map and draws its first mode tag; the renderer's loop runs until the window
+		/// closes.
 		/// </summary>
 		protected override void OnShown(System.EventArgs e)
 		{

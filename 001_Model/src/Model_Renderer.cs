@@ -16,7 +16,8 @@ namespace Model
 			this.renderer = new Render.Renderer(control);
 			this.camera = new Render.Camera(form);
 			form.MouseDown += form_MouseDown;
-			// Only Halo2 maps build a model; for any other type, model stays null and nothing is drawn.
+			// Only Halo2 maps build a model; for any other type, model stays null and nothing is
+			// drawn.
 			switch(modelinterface.Type)
 			{
 				case core.Map.HaloVersionEnum.Halo2:
@@ -26,8 +27,8 @@ namespace Model
 			renderer.Render_Device.Transform.World = Matrix.Identity;
 			// Field of view 1.33 radians, square aspect, depth range 0.1 to 1000.
 			renderer.Render_Device.Transform.Projection = Matrix.PerspectiveFovRH(1.33f, 1.0f, 0.1f, 1000.0f);
-			// The loop runs until the form closes, so the constructor returns only then; DoEvents keeps
-			// the window handling its messages.
+			// The loop runs until the form closes, so the constructor returns only then; DoEvents
+			// keeps the window handling its messages.
 			while (form.Created)
 			{
 				//assign camera to transformation
