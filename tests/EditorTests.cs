@@ -238,7 +238,7 @@ public class EditorTests : Session
         var cebsp = (core.H1.SBSP.BSP)((core.H1.SBSP)new CompiledTagInterface(1, new Map(In("ce.map"))).Header.GetChunk(0)).bsp.GetChunk(0);
         Assert.Equal(unchecked((int)0x80000002), BitConverter.ToInt32(File.ReadAllBytes(In("ce.map")), ((core.H1.SBSP.BSP.BSP3DNode)cebsp.bsp_3d_nodes.GetChunk(1)).backchild.MapOffset));
         var node = (core.H2.SBSP.BSP.BSP3DNode)bsp.bsp_3d_nodes.GetChunk(1);
-        Assert.Equal(new int[] { 2, 2, 0x80, 3, 4 }, new int[] { node.plane_index.Value, node.backchild.Value, node.unknown1.Value, node.frontchild.Value, node.unknown2.Value });
+        Assert.Equal(new int[] { 2, 2, 0x80, 3, 4 }, new int[] { node.plane_index.Value, node.backchild.Value, node.backchild_high.Value, node.frontchild.Value, node.frontchild_high.Value });
         var plane = ((core.H2.SBSP.BSP.BSP_Plane)bsp.bsp_planes.GetChunk(1)).plane;
         Assert.Equal(new[] { 1f, 2f, 3f, 5f }, new[] { plane.I, plane.J, plane.K, plane.D });
         var leaf = (core.H2.SBSP.BSP.Leaf)bsp.bsp_leaves.GetChunk(1);

@@ -284,7 +284,7 @@ static class Maps
         for (int i = 0; i < 2; i++)
         {
             core.H1.SBSP.BSP.BSP3DNode node = (core.H1.SBSP.BSP.BSP3DNode)b.bsp_3d_nodes.GetChunk(i);
-            node.plane_index.Value = i + 1; node.backchild.Value = 2; node.unknown1.Value = 0x80; node.frontchild.Value = 3; node.unknown2.Value = 4;
+            node.plane_index.Value = i + 1; node.backchild.Value = 2; node.backchild_high.Value = 0x80; node.frontchild.Value = 3; node.frontchild_high.Value = 4;
             RealPlane3D plane = ((core.H1.SBSP.BSP.BSP_Plane)b.bsp_planes.GetChunk(i)).plane;
             plane.I = 1; plane.J = 2; plane.K = 3; plane.D = 4 + i;
             core.H1.SBSP.BSP.Leaf leaf = (core.H1.SBSP.BSP.Leaf)b.bsp_leaves.GetChunk(i);

@@ -63,20 +63,20 @@ namespace core.H1
                 public LongInteger plane_index = new LongInteger("Plane");
                 public ShortInteger backchild = new ShortInteger("Back Child");
                 public Padding pad1 = new Padding(1);
-                public ByteInteger unknown1 = new ByteInteger("Back Child High");
+                public ByteInteger backchild_high = new ByteInteger("Back Child High");
                 public ShortInteger frontchild = new ShortInteger("Front Child");
                 public Padding pad2 = new Padding(1);
-                public ByteInteger unknown2 = new ByteInteger("Front Child High");
+                public ByteInteger frontchild_high = new ByteInteger("Front Child High");
 
                 public BSP3DNode()
                 {
                     Add(plane_index);
                     Add(backchild);
                     Add(pad1);
-                    Add(unknown1);
+                    Add(backchild_high);
                     Add(frontchild);
                     Add(pad2);
-                    Add(unknown2);
+                    Add(frontchild_high);
                 }
 
                 public static readonly BSP3DNode Layout = new BSP3DNode();

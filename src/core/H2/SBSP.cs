@@ -62,17 +62,17 @@ namespace core.H2
             {
                 public ShortInteger plane_index = new ShortInteger("Plane");
                 public ShortInteger backchild = new ShortInteger("Back Child");
-                public ByteInteger unknown1 = new ByteInteger("Back Child High");
+                public ByteInteger backchild_high = new ByteInteger("Back Child High");
                 public ShortInteger frontchild = new ShortInteger("Front Child");
-                public ByteInteger unknown2 = new ByteInteger("Front Child High");
+                public ByteInteger frontchild_high = new ByteInteger("Front Child High");
 
                 public BSP3DNode()
                 {
                     Add(plane_index);
                     Add(backchild);
-                    Add(unknown1);
+                    Add(backchild_high);
                     Add(frontchild);
-                    Add(unknown2);
+                    Add(frontchild_high);
                 }
 
                 public static readonly BSP3DNode Layout = new BSP3DNode();
