@@ -5,11 +5,11 @@ namespace core.Collision_Converter
 {
     public partial class CollisionConverter : Form
     {
-        CompiledTagInterface h1bsp;
+        CompiledTagInterface h1coll;
         public CollisionConverter(int tagnumber, Map h1map)
         {
             InitializeComponent();
-            h1bsp = new CompiledTagInterface(tagnumber, h1map);
+            h1coll = new CompiledTagInterface(tagnumber, h1map);
             PopulateTreeView();
         }
 
@@ -17,7 +17,7 @@ namespace core.Collision_Converter
         {
             // Chunk 0 is cast to core.H1.coll. This form is opened only from the coll convert
             // menu, which is enabled only for coll tags.
-            var header = (core.H1.coll)h1bsp.Header.GetChunk(0);
+            var header = (core.H1.coll)h1coll.Header.GetChunk(0);
             
             // Adds one root node per region, with its permutations as child nodes.
             foreach(var region in header.regions.Chunks)

@@ -611,7 +611,7 @@ namespace core.TagInterface
         /// </summary>
         public void DecompileRawData()
         {
-            int bytecount = 0;
+            int resourceindex = 0;
 
             int magic = 0;
 
@@ -626,7 +626,7 @@ namespace core.TagInterface
             header.ReadChunks(ref ms_BR, 0, 0, MetaInterface.InterfaceMode.DecompiledTagMode, null, Map.HaloVersionEnum.Halo2);
 
             // Only tag block fields that hold at least one chunk use up a resource entry.
-            // bytecount therefore goes up once for each such block, so resource order has to
+            // resourceindex therefore goes up once for each such block, so resource order has to
             // follow the order in which those fields appear in the header layout.
             foreach (BaseObject header_base in header.Chunks[0])
             {
@@ -637,30 +637,30 @@ namespace core.TagInterface
                         // Each resource's block_offset counts from the end of the raw header, and
                         // that header begins 8 bytes into the stream. With header_Size 0x40 and
                         // block_offset 0x100, the reader seeks to 8 + 0x40 + 0x100 = 0x148.
-                        ms_BR.BaseStream.Position = magic + 8 + header_Size + GetResource(bytecount).block_offset.Value;
+                        ms_BR.BaseStream.Position = magic + 8 + header_Size + GetResource(resourceindex).block_offset.Value;
                         ((TagBlock)header_base).ReadChunks(ref ms_BR, 0, 0, MetaInterface.InterfaceMode.DecompiledTagMode, null, Map.HaloVersionEnum.Halo2);
 
                         if (((TagBlock)header_base).Layout is Vertex_Declaration)
                         {
                             // A vertex declaration block uses one resource of its own and then one
                             // more resource for each declaration chunk. That resource holds the
-                            // vertex stream, so bytecount goes up once per chunk here and once
+                            // vertex stream, so resourceindex goes up once per chunk here and once
                             // more after the loop.
                             foreach (Vertex_Declaration vd_chunk in ((TagBlock)header_base).Chunks)
                             {
-                                ms_BR.BaseStream.Position = magic + 8 + header_Size + GetResource(bytecount + 1).block_offset.Value;
+                                ms_BR.BaseStream.Position = magic + 8 + header_Size + GetResource(resourceindex + 1).block_offset.Value;
                                 // The vertex stream's block_size is split by the layout's chunk
                                 // size to get the element count. A Compressed_UV stream of 400
                                 // bytes at 4 bytes per element gives 100 elements, and any
                                 // remainder is dropped.
-                                vd_chunk.SetUpTagBlock(GetResource(bytecount + 1).block_size.Value);
+                                vd_chunk.SetUpTagBlock(GetResource(resourceindex + 1).block_size.Value);
                                 vd_chunk.Tag_Block.ReadChunks(ref ms_BR, 0, 0, MetaInterface.InterfaceMode.DecompiledTagMode, null, Map.HaloVersionEnum.Halo2);
 
-                                bytecount++;
+                                resourceindex++;
                             }
                         }
 
-                        bytecount++;
+                        resourceindex++;
                     }
                 }
             }
@@ -674,7 +674,7 @@ namespace core.TagInterface
             ms = new System.IO.MemoryStream();
             EndianWriter ms_BW = new EndianWriter(ms, core.IO.EndianType.LittleEndian);
 
-            int bytecount = 0;
+            int resourceindex = 0;
 
             ms_BW.BaseStream.Position = 0;
             // This 8-byte lead-in is a 4-character tag followed by a zero int. It matches the
@@ -706,11 +706,11 @@ namespace core.TagInterface
                                 String.WriteString(ref ms_BW, "crsr", 4);
                                 vd_chunk.Tag_Block.WriteChunks(ref ms_BW, 0, 0, MetaInterface.InterfaceMode.DecompiledTagMode);
 
-                                bytecount++;
+                                resourceindex++;
                             }
                         }
 
-                        bytecount++;
+                        resourceindex++;
                     }
                 }
             }
