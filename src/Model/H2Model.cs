@@ -35,22 +35,22 @@ namespace Model
 			switch (quality)
 			{
 				case Model.QualityLevel.High:
-					piecedrawn = (int)permutation.High_Piece__Index_.Value;
+					piecedrawn = permutation.High_Piece__Index_.Value;
 					break;
 				case Model.QualityLevel.Highest:
-					piecedrawn = (int)permutation.Highest_Piece__Index_.Value;
+					piecedrawn = permutation.Highest_Piece__Index_.Value;
 					break;
 				case Model.QualityLevel.Low:
-					piecedrawn = (int)permutation.Low_Piece__Index_.Value;
+					piecedrawn = permutation.Low_Piece__Index_.Value;
 					break;
 				case Model.QualityLevel.Lowest:
-					piecedrawn = (int)permutation.Lowest_Piece__Index_.Value;
+					piecedrawn = permutation.Lowest_Piece__Index_.Value;
 					break;
 				case Model.QualityLevel.Medium_High:
-					piecedrawn = (int)permutation.Medium_High_Piece__Index_.Value;
+					piecedrawn = permutation.Medium_High_Piece__Index_.Value;
 					break;
 				case Model.QualityLevel.Medium_Low:
-					piecedrawn = (int)permutation.Medium_Low_Piece__Index_.Value;
+					piecedrawn = permutation.Medium_Low_Piece__Index_.Value;
 					break;
 			}
 			// -1 means the permutation has no piece at this level, so nothing is drawn.
@@ -79,7 +79,7 @@ namespace Model
 				// Each declaration block fills one attribute for all Vertex_Count vertices, so
 				// each must hold at least that many chunks; blocks writing different fields may
 				// come in any order.
-				HaloVertex[] vertexes = new HaloVertex[(int)part.Vertex_Count.Value];
+				HaloVertex[] vertexes = new HaloVertex[part.Vertex_Count.Value];
 				// Grey ramp with all three channels equal: 20, 30, ..., 250, then back to 20, so
 				// it repeats every 24 vertices and neighbouring vertices get distinct shades.
 				int diffuse_counter = 20;
@@ -125,7 +125,7 @@ namespace Model
 							for (int vertex_index = 0; vertex_index < part.Vertex_Count.Value; vertex_index++)
 							{
 								core.TagInterface.Raw_Tag_Block.Vertex_Declaration.Compressed_Normal vertex = (core.TagInterface.Raw_Tag_Block.Vertex_Declaration.Compressed_Normal)declaration.Tag_Block.Chunks[vertex_index];
-								vertexes[vertex_index].Normal = Model.DecompressNormal((int)vertex.normal.Value);
+								vertexes[vertex_index].Normal = Model.DecompressNormal(vertex.normal.Value);
 							}
 							break;
 						case core.TagInterface.Raw_Tag_Block.Vertex_Declaration.Vertex_Chunk_Type.Compressed_UV:
@@ -150,11 +150,11 @@ namespace Model
 					if ((part.Face_Count.Value * 3) != indices.Length)
 					{
 						//triangle strip
-						buffer.DrawGeometry(ShadingMode.Shaded_WireFrame, (int)subcl.face_start.Value, (int)subcl.face_count.Value, PrimitiveType.TriangleStrip);
+						buffer.DrawGeometry(ShadingMode.Shaded_WireFrame, subcl.face_start.Value, subcl.face_count.Value, PrimitiveType.TriangleStrip);
 					}
 					else
 					{
-						buffer.DrawGeometry(ShadingMode.Shaded_WireFrame, (int)subcl.face_start.Value, (int)subcl.face_count.Value, PrimitiveType.TriangleList);
+						buffer.DrawGeometry(ShadingMode.Shaded_WireFrame, subcl.face_start.Value, subcl.face_count.Value, PrimitiveType.TriangleList);
 					}
 
 				}

@@ -172,7 +172,7 @@ namespace Model
 			// give -1.0, 0x3FF with the sign set gives 0.
 			Vector3 normal = new Vector3();
 			int x = compressednormal & 0x3FF;
-			float temp = Convert.ToSingle(x) / Convert.ToSingle(0x3FF);
+			float temp = (float)x / 0x3FF;
 			int xsign = (compressednormal & 0x400) >> 10;
 			if (xsign == 1)
 			{
@@ -181,7 +181,7 @@ namespace Model
 			}
 			normal.X = temp;
 			int y = ((compressednormal >> 11) & 0x3FF);
-			temp = Convert.ToSingle(y) / Convert.ToSingle(0x3FF);
+			temp = (float)y / 0x3FF;
 			int ysign = ((compressednormal >> 21) & 1);
 			if (ysign == 1)
 			{
@@ -191,7 +191,7 @@ namespace Model
 			normal.Y = temp;
 			// Z has one bit fewer, so it is scaled by 511 rather than 1023.
 			int z = ((compressednormal >> 22) & 0x1FF);
-			temp = Convert.ToSingle(z) / Convert.ToSingle(0x1FF);
+			temp = (float)z / 0x1FF;
 			int zsign = ((compressednormal >> 31) & 1);
 			if (zsign == 1)
 			{
@@ -213,7 +213,7 @@ namespace Model
 			}
 			// Non-negative components fill the field: (1, 0, 0) packs to 0x3FF and (0, 0, 1) to
 			// 511 << 22.
-			float normalizationfactorx = normal.X * Convert.ToSingle(1023);
+			float normalizationfactorx = normal.X * 1023;
 			// Convert.ToInt32 rounds halves to even, e.g. 0.5 * 1023 = 511.5 becomes 512.
 			int normalizedx = Convert.ToInt32(normalizationfactorx);
 			if (xsign == true)
@@ -228,7 +228,7 @@ namespace Model
 				ysign = true;
 				normal.Y = -normal.Y;
 			}
-			float normalizationfactory = normal.Y * Convert.ToSingle(1023);
+			float normalizationfactory = normal.Y * 1023;
 			int normalizedy = Convert.ToInt32(normalizationfactory);
 			if (ysign == true)
 			{
@@ -243,7 +243,7 @@ namespace Model
 				zsign = true;
 				normal.Z = -normal.Z;
 			}
-			float normalizationfactorz = normal.Z * Convert.ToSingle(511);
+			float normalizationfactorz = normal.Z * 511;
 			int normalizedz = Convert.ToInt32(normalizationfactorz);
 			if (zsign == true)
 			{
@@ -251,15 +251,14 @@ namespace Model
 				normalizedz = normalizedz | 512;
 			}
 			normalizedz = normalizedz << 22;
-			int finalized = normalizedz | normalizedy | normalizedx;
-			return finalized;
+			return normalizedz | normalizedy | normalizedx;
 		}
 		
 		public static float DecompressVertice(float input, float min, float max)
 		{
 			// Maps a signed 16-bit value onto [min, max]: -32768 gives min, 32767 gives max, 0
 			// lands just above the midpoint.
-			float normalfactor = Convert.ToSingle((input + 32768) / Convert.ToSingle(65535));
+			float normalfactor = (input + 32768) / 65535;
 			float result = (normalfactor * (max - min)) + min;
 			return result;
 		}

@@ -29,7 +29,6 @@ namespace core
                 {
                     if (value is Pointer)
                     {
-                        Pointer pointer = (Pointer)value;
                         return "Offsets";
                     }
                     if (value is TagBlockLayout)

@@ -19,19 +19,15 @@ namespace core
 			// Reset here because the static field would otherwise carry over from the previous
 			// compile.
 			rawhack = 0;
-			Meta _meta = new Meta();
-			_meta.offset = mapoffset;
-			_meta.MS = new MemoryStream();
-			_meta.magic = magic;
-
-			meta = _meta;
+			meta = new Meta();
+			meta.offset = mapoffset;
+			meta.MS = new MemoryStream();
+			meta.magic = magic;
 
 			io = new EndianIO(meta.MS, EndianType.LittleEndian);
 			io.Open();
 
-			int address = 0;
-			
-			io.Out.SeekTo(address);
+			io.Out.SeekTo(0);
 
 			meta.tagType = metainterface.Tag_Type;
 			meta.name = metainterface.Tag_Name;
@@ -66,12 +62,10 @@ namespace core
 			MetaInterface lightmap)
 		{
 			rawhack = 0;
-			Meta _meta = new Meta();
-			_meta.offset = mapoffset;
-			_meta.MS = new MemoryStream();
-			_meta.magic = magic;
-
-			meta = _meta;
+			meta = new Meta();
+			meta.offset = mapoffset;
+			meta.MS = new MemoryStream();
+			meta.magic = magic;
 
 			io = new EndianIO(meta.MS, EndianType.LittleEndian);
 			io.Open();
@@ -159,7 +153,7 @@ namespace core
 			{
 				if (obj is Raw_Tag_Block)
 				{
-          childblock = ((Raw_Tag_Block)(obj)).Resource_Block;
+          childblock = ((Raw_Tag_Block)obj).Resource_Block;
 					RecursivelyWriteElements(childblock);
 				}
 				else if(obj is TagBlock)
@@ -184,10 +178,10 @@ namespace core
 					// block reference.
 					io.Out.SeekTo(obj.MetaOffset + 16);
 
-					childblock = ((Raw_Tag_Block)(obj)).Resource_Block;
+					childblock = ((Raw_Tag_Block)obj).Resource_Block;
 
 					// Accumulates the raw sizes as a negative total.
-					rawhack -= ((Raw_Tag_Block)(obj)).Total_Raw_Data_Size;
+					rawhack -= ((Raw_Tag_Block)obj).Total_Raw_Data_Size;
 
 					childblock.Write(ref io.Out, meta.magic, meta.offset);
 				}

@@ -1,6 +1,5 @@
 using System;
 using static core.IO.EndianIO;
-using System.IO;
 
 using System.Windows.Forms;
 
@@ -70,7 +69,7 @@ namespace core.TagInterface
             // keeps the low 8 bits and writes 44.
             switch (IndexType)
             {
-                case EnumeratorIndexType.Byte: ((BinaryWriter)BW).Write((byte)Value); break;
+                case EnumeratorIndexType.Byte: BW.Write((byte)Value); break;
                 case EnumeratorIndexType.Word: BW.Write((Int16)Value); break;
                 case EnumeratorIndexType.Long: BW.Write(Value); break;
             }

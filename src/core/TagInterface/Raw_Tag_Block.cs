@@ -379,9 +379,7 @@ namespace core.TagInterface
             /// </summary>
             public void SetUpTagBlock(int totalchunksize)
             {
-                // chunktype is read as a byte index, then cast through short to match the enum's
-                // underlying type.
-                Vertex_Chunk_Type type = (Vertex_Chunk_Type)(short)chunktype.Value;
+                Vertex_Chunk_Type type = (Vertex_Chunk_Type)chunktype.Value;
 
                 // A chunktype with no case here leaves tagblock as it was, which is null if it was
                 // never set. Callers that read Tag_Block right after this call depend on that
@@ -680,7 +678,7 @@ namespace core.TagInterface
             // This 8-byte lead-in is a 4-character tag followed by a zero int. It matches the
             // magic + 8 offset the reader skips before the header.
             String.WriteString(ref ms_BW, "hklb", 4);
-            ms_BW.Write((int)0);
+            ms_BW.Write(0);
 
             header.WriteChunks(ref ms_BW, 0, 0, MetaInterface.InterfaceMode.DecompiledTagMode);
 
@@ -692,7 +690,7 @@ namespace core.TagInterface
                     {
                         // Each data block is aligned to a 4-byte boundary before its 4-character
                         // marker is written.
-                        Padding.Write(ref ms_BW, (int)ms_BW.BaseStream.Position, 4);
+                        Padding.Write(ref ms_BW, ms_BW.BaseStream.Position, 4);
 
                         String.WriteString(ref ms_BW, "crsr", 4);
                         ((TagBlock)header_base).WriteChunks(ref ms_BW, 0, 0, MetaInterface.InterfaceMode.DecompiledTagMode);

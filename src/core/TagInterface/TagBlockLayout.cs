@@ -298,7 +298,6 @@ namespace core.TagInterface
                 tbl.ChunkNumber = ChunkNumber;
                 Type t = tbl.GetType();
                 FieldInfo[] fis = t.GetFields(BindingFlags.Public | BindingFlags.Instance);
-                FieldInfo[] fieldInfos = t.GetFields(BindingFlags.NonPublic | BindingFlags.Instance);
                 int f = 0;
                 // Pairs the f-th public field with the f-th list entry. This needs every public
                 // instance field to hold a non-null BaseObject, declared in list order, and the
@@ -321,11 +320,9 @@ namespace core.TagInterface
                 tbl.Is_Hard_Coded = false;
                 foreach (BaseObject o in this)
                 {
-                    BaseObject a = o;
-                    BaseObject b = a.Clone();
                     // Add lays out offsets again and rebuilds ChunkSize, so the copy's size is the
                     // sum of its entries.
-                    tbl.Add(b);
+                    tbl.Add(o.Clone());
                 }
                 return tbl;
             }
