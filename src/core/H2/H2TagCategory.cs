@@ -130,8 +130,7 @@ namespace core.H2
             Add(egor);
             Add(eqip);
             // The code is "fog " with a trailing space because tag codes are exactly four
-            // characters; the field name can't hold the space. "sky " on line 150 follows the same
-            // rule.
+            // characters; the field name can't hold the space. "sky " follows the same rule.
             Add(fog);
             Add(foot);
             Add(fpch);
